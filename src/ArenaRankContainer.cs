@@ -1,0 +1,10 @@
+/// <summary>
+/// Adds nothing to IContainer; the constructor only chains to the base.
+/// </summary>
+public class ArenaRankContainer : QuadeNo.IContainer
+{
+    public ArenaRankContainer()
+        : base()
+    {
+    }
+}
