@@ -1,7 +1,7 @@
 /// <summary>
 /// Adds nothing to IContainer; the constructor only chains to the base.
 /// </summary>
-public class ArenaRankContainer : QuadeNo.IContainer
+public class ArenaRankContainer : IContainer
 {
     public ArenaRankContainer()
         : base()

@@ -432,7 +432,7 @@ public class AttackAndDefenseRankContainer : IContainer
             return;
         }
 
-        GameObject other = MoveManager.Instance().PushShowObj(btn, QuadeNo.OtherPlayerMgr.Instance().roleComparePrefab);
+        GameObject other = MoveManager.Instance().PushShowObj(btn, OtherPlayerMgr.Instance().roleComparePrefab);
 
         if (other != null)
         {

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 
 using QuadeNo;
-using GalaxyConsts;
 
 public class BattleModule : MonoBehaviour
 {
@@ -97,7 +96,7 @@ public class BattleModule : MonoBehaviour
     /// chosen by fight type; the animation then runs through OnSwitchState, starting with the
     /// "Monster_in" tween on the "other" object.
     /// </summary>
-    public void OnBattleResult(uint dwTargetId, byte win, object fightData, EN_FightType fightType, ulong goldChanged)
+    public void OnBattleResult(uint dwTargetId, byte win, object fightData, EN_FightType fightType, ulong goldChanged = 0)
     {
         SPlayerBaseInfo info = null;
         // Slot-machine monsters and world bosses take their name and icon from the monster config

@@ -203,7 +203,7 @@ public class ChatSaveFile
         }
     }
 
-    public void CreateDirectMessageXml(uint roleId, string msgInfo, uint time, uint isSelf)
+    public void CreateDirectMessageXml(uint roleId, string msgInfo, uint time, uint isSelf = 0)
     {
         string messagesDir = Utility.GetDataPath()+StoredData.Instance().NowServerId+"/"+ Hero.Instance().m_Info.dwRoleId + "/" + PRIVATE_CHAT_FOLDER;
         if (!Directory.Exists(messagesDir))

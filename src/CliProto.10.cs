@@ -193,7 +193,7 @@ public partial class CliProto {
 
       // The string limit of 1024 here must match the one passed to DelString in
       // DecodeGC_LOGIN_ACK.
-      if( poNetData.AddString( ( string )phost.szReLoginSession, 1024 ) == -1 ) 
+      if( poNetData.AddString( phost.szReLoginSession, 1024 ) == -1 ) 
           return -1;
 
 
@@ -372,7 +372,7 @@ public partial class CliProto {
           return -1;
 
       // The icon string limit of 256 must match the decoder's DelString limit.
-      if( poNetData.AddString( ( string )phost.szIcon, 256 ) == -1 ) 
+      if( poNetData.AddString( phost.szIcon, 256 ) == -1 ) 
           return -1;
 
 
@@ -834,7 +834,7 @@ public partial class CliProto {
           return -1;
 
       // The message limit of 1024 must match the decoder's DelString limit.
-      if( poNetData.AddString( ( string )phost.szMsg, 1024 ) == -1 ) 
+      if( poNetData.AddString( phost.szMsg, 1024 ) == -1 ) 
           return -1;
 
 
@@ -915,7 +915,7 @@ public partial class CliProto {
   {
      CG_PLAYER_SEARCH_REQ phost = (CG_PLAYER_SEARCH_REQ) pHost;
       // The search condition limit of 32 must match DecodeCG_PLAYER_SEARCH_REQ.
-      if( poNetData.AddString( ( string )phost.szCondition, 32 ) == -1 ) 
+      if( poNetData.AddString( phost.szCondition, 32 ) == -1 ) 
           return -1;
 
 

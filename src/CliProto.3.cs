@@ -1,5 +1,4 @@
 using System;
-using SGDP;
 
 public partial class CliProto 
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using ProtoBuf;
 /// <summary>
 /// CliProto 类
 /// 消息结构 [cmd(2byte)][msglen(2byte)][msgbody(length varies)]

@@ -643,6 +643,46 @@ public class Consts{
 	
 	public static EN_PLATFORM PLATFORM = EN_PLATFORM.Platform_91Android;
 	
+	// 登录渠道 (Store_LoginType, 登录JSON的Platform): HeadProtoConst.PLATFORM_TYPE_*
+	public const int GAMECHANNEL_GUEST    = HeadProtoConst.PLATFORM_TYPE_TEST;
+	public const int GAMCHANNEL_91        = HeadProtoConst.PLATFORM_TYPE_91;
+	public const int GAMECHANNEL_DEVICEID = HeadProtoConst.PLATFORM_TYPE_FAST;
+	public const int GAMECHANNEL_FB       = HeadProtoConst.PLATFORM_TYPE_FACEBOOK;
+	public const int GAMCHANNEL_TENCENT   = HeadProtoConst.PLATFORM_TYPE_QQ;
+	public const int GAMECHANNEL_DJ       = HeadProtoConst.PLATFORM_TYPE_DJ;
+	public const int GAMECHANNEL_GFAN     = HeadProtoConst.PLATFORM_TYPE_GF;
+	public const int GAMECHANNEL_UC       = HeadProtoConst.PLATFORM_TYPE_UC;
+	public const int GAMECHANNEL_PP       = HeadProtoConst.PLATFORM_TYPE_PP;
+	
+	// 头像JSON的type (ImageManager读作EN_ImagePlatform)
+	public enum ImageType
+	{
+		RemoteImage = 0,	// url
+		OnlineImage = 1,	// uin + checkSum (91)
+	}
+	
+	// 道具小类: 合成材料
+	public enum EN_ITEM_SUBTYPE
+	{
+		ITEM_SUBTYPE_COMBIN_WHITE = 1,
+		ITEM_SUBTYPE_COMBIN_GREEN = 2,
+		ITEM_SUBTYPE_COMBIN_BLUE = 3,
+		ITEM_SUBTYPE_COMBIN_PURPLE = 4,
+	}
+	
+	// 性别: GetRoleAvatar gives gender 1 the first (even) frame of each race
+	public enum PLAYER_GENDER
+	{
+		GENDER_FEMALE = 0,
+		GENDER_MALE = 1,
+	}
+	
+	// 种族 (= EN_Job)
+	public enum PLAYER_RACE
+	{
+		RACE_WARRIOR = 1,
+	}
+	
 	public static string FeedbackGameName = string.Empty; //字符串标示用户玩得哪个游戏反馈出来的问题
 	public static string FeedbackGameId = string.Empty; //字符串标示用户玩得哪个游戏反馈出来的问题
 	

@@ -361,7 +361,7 @@ public class FanePanel : IContainer
         }
     }
 
-    public void OnPlayerBaseInfoRecv(Pt.SPlayerBaseInfo playerInfo, object data)
+    public void OnPlayerBaseInfoRecv(SPlayerBaseInfo playerInfo, object data)
     {
         // data is the seat object passed with the request. Null means there is nothing to draw
         // into.

@@ -2,11 +2,13 @@ using UnityEngine;
 using System.Collections;
 using QuadeNo;
 
+#if false
 class ProduceParam
 {
     public uint equipId;
     public int equipNum;
 }
+#endif
 
 public class Forging : MonoBehaviour {
 	

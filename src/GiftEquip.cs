@@ -165,7 +165,7 @@ public class GiftEquip : MonoBehaviour
             LanguageManager.Instance().SetSpriteTextWithStringId(equipName, equipConfig.strName, null);
 
             // The recipient is whichever player GiftPanel.RoleId holds when the dialog opens.
-            QuadeNo.SPlayerBaseInfo playerInfo = OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(GiftPanel.Instance().RoleId);
+            SPlayerBaseInfo playerInfo = OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(GiftPanel.Instance().RoleId);
             object[] words = { Utility.BytesToString(playerInfo.stInfo.szName) };
             LanguageManager.Instance().SetSpriteTextWithStringId(text, "static.giveToOther", words);
 

@@ -148,7 +148,7 @@ public class GiftItem : MonoBehaviour
             SpriteText text = sLink.GetSpriteText("info");
 
 
-            QuadeNo.SPlayerBaseInfo playerInfo = OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(GiftPanel.Instance().RoleId);
+            SPlayerBaseInfo playerInfo = OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(GiftPanel.Instance().RoleId);
             // Looked up again by ItemId, and used for the rest of this block.
             QuadeNo.SItemTemplate itemConfig = ConfigInstance.Instance().GetItemTemplate(ItemId);
 

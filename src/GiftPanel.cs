@@ -45,7 +45,7 @@ public class GiftPanel : MonoBehaviour
         // initial items
         GiftItem item;
         QuadeNo.SItemTemplate itemConfig;
-        foreach (QuadeNo.ItemInfo itemInfo in Hero.Instance().Items.Values)
+        foreach (ItemInfo itemInfo in Hero.Instance().Items.Values)
         {
             itemConfig = ConfigInstance.Instance().GetItemTemplate(itemInfo.dwItemId);
             // Skips items the hero has no unbinded copies of, and items whose template forbids
@@ -65,7 +65,7 @@ public class GiftPanel : MonoBehaviour
         // initial equips
         GiftEquip equip;
         QuadeNo.SEquipTemplate equipConfig;
-        foreach (QuadeNo.EquipInfo equipInfo in Hero.Instance().Equips.Values)
+        foreach (EquipInfo equipInfo in Hero.Instance().Equips.Values)
         {
             equipConfig = ConfigInstance.Instance().GetEquipTemplate(equipInfo.dwTemplateId);
             // Equipment must also have a quality above 1.

@@ -8,6 +8,7 @@ using System.Text;
 using UnityEngine;
 using QuadeNo;
 
+#if false
 public class WorldChatsDisplay
 {
 	public string speakerName;
@@ -16,6 +17,7 @@ public class WorldChatsDisplay
 	public bool hasSetRoleName;
 	public ulong roleId;
 }
+#endif
 
 /// <summary>
 /// Main-menu controller for the local player's character. It mirrors the server's role data, and

@@ -579,7 +579,7 @@ public class MemberContainer : IContainer
 		iconSprite.PauseAnim();
 		// The avatar frame picked from gender and race shows until the custom image material
 		// loads. OnHeadIconLoaded then swaps the material and maps the whole texture.
-		iconSprite.SetCurFrame(Consts.GetRoleAvatar((int)playerInfo.stInfo.byGender, (int)playerInfo.stInfo.byRace));
+		iconSprite.SetCurFrame(Consts.GetRoleAvatar(playerInfo.stInfo.byGender, playerInfo.stInfo.byRace));
 		
 		MaterialLoadedDelegate del = new MaterialLoadedDelegate(OnHeadIconLoaded);
 		ImageManager.Instance().GetMaterial(Utility.BytesToString(playerInfo.stInfo.szImage), del, iconSprite);

@@ -141,7 +141,7 @@ public class ModuleDialogManager : MonoBehaviour {
     /// Returns null and changes nothing unless the state is Off and no dialog is current. The close
     /// button is rewired to OnCancel by method name. okDel is left as it was.
     /// </summary>
-    public GameObject ShowCustomModuleDialog(GameObject go, UIButton closeBtn, OnClickCancelDelegate cancelDelegate)
+    public GameObject ShowCustomModuleDialog(GameObject go, UIButton closeBtn, OnClickCancelDelegate cancelDelegate = null)
     {
         if (nowState != ENDialogState.DlgState_Off) return null;
 
@@ -164,7 +164,7 @@ public class ModuleDialogManager : MonoBehaviour {
     /// and args fill the content text. ModuleDlg_OK shows only OK and ModuleDlg_Cancel shows only
     /// Cancel. Any other type shows both.
     /// </summary>
-    public void ShowModuleDialog(string title, string content, ENModuleDialogType type, OnClickOKDelegate okDelegate, OnClickCancelDelegate cancelDelegate,
+    public void ShowModuleDialog(string title, string content, ENModuleDialogType type, OnClickOKDelegate okDelegate = null, OnClickCancelDelegate cancelDelegate = null,
                 params object[] args)
     {
         if (nowState != ENDialogState.DlgState_Off) return;

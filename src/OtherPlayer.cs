@@ -1258,7 +1258,7 @@ public class OtherPlayer : MonoBehaviour
         // The bounty floor comes from the experience entry for the other player's level, not the
         // hero's. It is 1 when no entry exists.
         uint basePrice = 1;
-        SExpTemplate expCfg = ConfigInstance.Instance().GetExpById((uint)m_Info.wLevel);
+        SExpTemplate expCfg = ConfigInstance.Instance().GetExpById(m_Info.wLevel);
         if(expCfg != null)
         {
             basePrice = expCfg.dwWantedPrice;
@@ -1313,7 +1313,7 @@ public class OtherPlayer : MonoBehaviour
         // when the panel opened, so both places read the same level entry and fall back to 1 when
         // it is missing.
         uint basePrice = 1;
-        SExpTemplate expCfg = ConfigInstance.Instance().GetExpById((uint)m_Info.wLevel);
+        SExpTemplate expCfg = ConfigInstance.Instance().GetExpById(m_Info.wLevel);
         if(expCfg != null)
         {
             basePrice = expCfg.dwWantedPrice;

@@ -343,7 +343,7 @@ public class PacketBuilder
         };
         return 1207;
     }
-    public ushort CGQuestTaskDoReq(uint dwTaskId, byte isUseMoney)
+    public ushort CGQuestTaskDoReq(uint dwTaskId, byte isUseMoney = 0)
     {
         m_Data = new CG_QUEST_TASK_DO_REQ()
         {

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using System.Collections;
 
-using Common.Utils;
 using QuadeNo;
 
 public class PersonalInstance : MonoBehaviour {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Xml.Serialization;
-using Utils;
 using QuadeNo;
 
 public class QuestTask : MonoBehaviour

@@ -131,7 +131,7 @@ public class SecondModuleDialogManager : MonoBehaviour
     /// Returns null unless the state is Off and no dialog is current. The close button is rewired
     /// to OnCancel by name.
     /// </summary>
-    public GameObject ShowCustomModuleDialog(GameObject go, UIButton closeBtn, OnClickCancelDelegate cancelDelegate)
+    public GameObject ShowCustomModuleDialog(GameObject go, UIButton closeBtn, OnClickCancelDelegate cancelDelegate = null)
     {
         if (nowState != ENDialogState.DlgState_Off) return null;
 
@@ -153,7 +153,7 @@ public class SecondModuleDialogManager : MonoBehaviour
     /// Ignored unless the state is Off. The type chooses the buttons: OK only, Cancel only, or both
     /// for any other value.
     /// </summary>
-    public void ShowModuleDialog(string title, string content, ENModuleDialogType type, OnClickOKDelegate okDelegate, OnClickCancelDelegate cancelDelegate,
+    public void ShowModuleDialog(string title, string content, ENModuleDialogType type, OnClickOKDelegate okDelegate = null, OnClickCancelDelegate cancelDelegate = null,
                 params object[] args)
     {
         if (nowState != ENDialogState.DlgState_Off) return;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using QuadeNo;
-using QuadeNoMessages;
 using UnityEngine;
 
 public class WorldBoss : IContainer
@@ -525,7 +524,7 @@ public class WorldBoss : IContainer
             creditText.Text = string.Empty + bossRank.stBoard[i].dwBossHP;
         }
     }
-    private void OnRecvPlayerBaseInfo(QuadeNo.SPlayerBaseInfo playerInfo, System.Object data)
+    private void OnRecvPlayerBaseInfo(SPlayerBaseInfo playerInfo, System.Object data)
     {
         // data is the row index given in OnRecvWorldBossRank.
         int i = (int)data;
@@ -683,7 +682,7 @@ public class WorldBoss : IContainer
         RefreshWithState();
     }
 
-    QuadeNo.SWorldBossBoard bossRank;
+    SWorldBossBoard bossRank;
 
     float refreshElapse = 0.0f;
     uint lastLogTime = 0;
@@ -716,7 +715,7 @@ public class WorldBoss : IContainer
                 lastLogTime = log.log.dwTime;
         }
     }
-    private void OnRecvOtherPlayerInfo(QuadeNo.SPlayerBaseInfo info, System.Object obj)
+    private void OnRecvOtherPlayerInfo(SPlayerBaseInfo info, System.Object obj)
     {
         if (obj == null)
             return;
@@ -731,10 +730,10 @@ public class WorldBoss : IContainer
         string guildName = string.Empty;
         // An invalid or zero guild id shows the "no guild" text; a guild whose info is not found
         // leaves the name empty.
-        if (info.stInfo.dwGuildId != QuadeNoMessages.Consts.INVALID_GUILDID &&
+        if (info.stInfo.dwGuildId != Consts.INVALID_GUILDID &&
             info.stInfo.dwGuildId != (uint)0)
         {
-            QuadeNo.SGuildDisplayInfo guildInfo = GuildBaseInfoMgr.Instance().GetGuildInfo(info.stInfo.dwGuildId);
+            SGuildDisplayInfo guildInfo = GuildBaseInfoMgr.Instance().GetGuildInfo(info.stInfo.dwGuildId);
             if (guildInfo != null)
             {
                 guildName = Utility.BytesToString(guildInfo.szName);

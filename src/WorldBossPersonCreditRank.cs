@@ -1,4 +1,5 @@
 using UnityEngine;
+using QuadeNo;
 
 /// <summary>
 /// Paged ranking of personal credits in the world-boss event. Pages of pageSize rows arrive from

@@ -38,6 +38,14 @@ namespace QuadeNo
         public ushort wDPRate;
         public ushort wMissRate;
         public ushort wCriticalRate;
+
+        // 任务类型: HeadProtoConst.GUILD_TASK_TYPE_*
+        public enum EN_GuildTaskType
+        {
+            GuildTask_FreeBuilding = HeadProtoConst.GUILD_TASK_TYPE_NORMAL,
+            GuildTask_FreeWar = HeadProtoConst.GUILD_TASK_TYPE_BOSS,
+            GuildTask_DayBuilding = HeadProtoConst.GUILD_TASK_TYPE_BUY,
+        }
     }
 
     public class GuildTaskConfig : QuadeNoConfigBase

@@ -17,6 +17,13 @@ namespace QuadeNo
         public uint   dwNameStrId;
         public uint   dwDescStrId;
         public byte byIsGiveable;
+
+        // 装备小类 (= EquipType)
+        public enum SMALLITEMTYPE
+        {
+            VALUE_ARMSID = 1,
+            VALUE_ARMORID = 2,
+        }
     }
 
     public class SItemTemplate : SItemBaseTemplate
