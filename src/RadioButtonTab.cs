@@ -1,16 +1,23 @@
+using System;
 using UnityEngine;
 
+[Serializable]
+public struct NameToContainer
+{
+    public IContainer container;
+    public string name;
+}
+
 /// <summary>
-/// Tab bar of a panel: radio button i shows container i and hides the others. The view lists them
-/// in the same order, with contents[i] the object container i shows and hides (its ContainerObj).
-/// defaultSelect is the tab opened first; callers set it right after pushing the panel, before
-/// Start runs.
+/// Tab bar of a panel: radio button i shows container i and hides the others. The view lists both
+/// in the same order; a container's ContainerObj (what it shows and hides) is the child of this
+/// object named in its entry, else the container's own object. defaultSelect is the tab opened
+/// first; callers set it right after pushing the panel, before Start runs.
 /// </summary>
 public class RadioButtonTab : MonoBehaviour
 {
-    public UIRadioBtn[] radioBtns;
-    public IContainer[] containers;
-    public GameObject[] contents = new GameObject[0];
+    public NameToRadioButton[] radioBtns = new NameToRadioButton[0];
+    public NameToContainer[] containers = new NameToContainer[0];
     public int defaultSelect = 0;
 
     private int nowSelect = -1;
@@ -19,16 +26,18 @@ public class RadioButtonTab : MonoBehaviour
     {
         for (int i = 0; i < radioBtns.Length; ++i)
         {
-            radioBtns[i].Data = i;
-            radioBtns[i].SetValueChangedDelegate(new EZValueChangedDelegate(OnClickTab));
+            radioBtns[i].radioBtn.Data = i;
+            radioBtns[i].radioBtn.SetValueChangedDelegate(new EZValueChangedDelegate(OnClickTab));
         }
         // The other tabs start hidden without HideContent, which may need the container's Start.
-        for (int i = 0; i < contents.Length; ++i)
+        for (int i = 0; i < containers.Length; ++i)
         {
-            containers[i].ContainerObj = contents[i];
+            Transform content = transform.Find(containers[i].name);
+            IContainer container = containers[i].container;
+            container.ContainerObj = content != null ? content.gameObject : container.gameObject;
             if (i != defaultSelect)
             {
-                contents[i].SetActiveRecursively(false);
+                container.ContainerObj.SetActiveRecursively(false);
             }
         }
         Select(defaultSelect);
@@ -50,7 +59,7 @@ public class RadioButtonTab : MonoBehaviour
     {
         if (nowSelect != hideIndex)
         {
-            containers[hideIndex].HideContent();
+            containers[hideIndex].container.HideContent();
         }
         Select(showIndex);
     }
@@ -63,10 +72,10 @@ public class RadioButtonTab : MonoBehaviour
         }
         if (nowSelect >= 0)
         {
-            containers[nowSelect].HideContent();
+            containers[nowSelect].container.HideContent();
         }
         nowSelect = index;
-        radioBtns[index].Value = true;
-        containers[index].ShowContent();
+        radioBtns[index].radioBtn.Value = true;
+        containers[index].container.ShowContent();
     }
 }

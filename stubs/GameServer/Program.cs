@@ -54,7 +54,16 @@ public class GameServer
         TcpPort = int.Parse(Setting(args, "tcp", "9000"));
         configDir = Setting(args, "config", Path.Combine(dir, "Config"));
         storeDir = Setting(args, "store", Path.Combine(dir, "store"));
-        LoadRules(Setting(args, "rules", Path.Combine(dir, "rules.txt")));
+        string rulesFile = Setting(args, "rules", Path.Combine(dir, "rules.txt"));
+        LoadRules(rulesFile);
+        // Each job area's rules stand in a file of their own under rules/ beside rules.txt.
+        string more = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(rulesFile)), "rules");
+        if (Directory.Exists(more))
+        {
+            string[] files = Directory.GetFiles(more, "*.txt");
+            Array.Sort(files, StringComparer.Ordinal);
+            foreach (string f in files) LoadRules(f);
+        }
 
         HttpListener http = new HttpListener();
         http.Prefixes.Add("http://127.0.0.1:" + HttpPort + "/");

@@ -275,6 +275,9 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
+            // The engine's serializer never leaves a serialized array null: it starts empty.
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
             comps.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null && inScene && activeSelf) mb.DoAwake();

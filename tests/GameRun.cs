@@ -1,0 +1,61 @@
+// Runs the program as a user runs it: the game server stand-in in this process, the game as a
+// child process (its own start, src/Program.cs) fed the typed commands; returns what it printed.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class GameRun
+{
+    static int httpPort;
+
+    static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    public static void StartServer()
+    {
+        if (httpPort != 0) return;
+        httpPort = FreePort();
+        GameServer.Start(new[] { "--http", httpPort.ToString(), "--tcp", FreePort().ToString(),
+            "--store", Path.Combine(Path.GetTempPath(), "gamestore" + httpPort) });
+    }
+
+    /// <summary>The typed commands that log in with a fresh data folder and reach the main menu.</summary>
+    public static string Login(string account)
+    {
+        return "wait 2\ntap startBtn\ntype account " + account + "\ntype password secret\ntap 91LoginBtn\nwait 4\n";
+    }
+
+    public static string Play(string commands)
+    {
+        StartServer();
+        string data = Path.Combine(Path.GetTempPath(), "gamedata" + Guid.NewGuid().ToString("N"));
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet", "Game.dll");
+        psi.WorkingDirectory = AppContext.BaseDirectory;
+        psi.RedirectStandardInput = true;
+        psi.RedirectStandardOutput = true;
+        psi.RedirectStandardError = true;
+        psi.Environment["GAME_SERVER_URL"] = "http://127.0.0.1:" + httpPort + "/";
+        psi.Environment["GAME_DATA_PATH"] = data;
+        using (Process p = Process.Start(psi))
+        {
+            p.ErrorDataReceived += delegate { };
+            p.BeginErrorReadLine();
+            p.StandardInput.Write(commands + "quit\n");
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            if (!p.WaitForExit(120000)) p.Kill();
+            return output;
+        }
+    }
+}
