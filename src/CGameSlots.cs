@@ -115,6 +115,7 @@ public class HighSlotMachine : IContainer
         base.ShowContent();
         
         clickTimes = 0;
+        nowTimes = 1;
         SetIconRankList();
         
         // Every opening resets the multiplier to 1 and clickTimes to 0, and the bet goes back to
@@ -660,6 +661,13 @@ public class HighSlotMachine : IContainer
                 Debug.LogError("The type of result is wrong, status: " + state.dwStatus + ", type: " + gamblingTemplate.resultType);
                 break;
         }
+    }
+
+    // The monster dialog's OK: the fight request is the one both machines share.
+    private void OnClickFightMonster()
+    {
+        PacketBuilder builder = new PacketBuilder();
+        GMNetManager.Instance().SendData(builder.CGGumblingFightReq(), builder.GetPacket());
     }
 
     public void OnRecvHighGamblingFightAck()

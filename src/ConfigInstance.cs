@@ -896,7 +896,7 @@ public class ConfigInstance : MonoBehaviour
         ulong totaltemp = 0;
         for (ushort i = 0; i < wLevel; i++)
         {
-            temp = this.GetExpById((ushort)(wLevel - 1));
+            temp = this.GetExpById(i);
             if (temp == null)
             {
                 totaltemp = totaltemp;

@@ -112,6 +112,8 @@ public class DailyTask : MonoBehaviour
         link.GetSpriteText("friend").Text = "" + config.wFriends;
         link.GetSpriteText("goldReward").Text = "" + config.dwAwardGold;
         link.GetSpriteText("expReward").Text = "" + config.dwAwardExp;
+        object[] times = { Hero.Instance().NowDailyTaskTimes, Hero.Instance().DailyMaxTaskTimes };
+        LanguageManager.Instance().SetSpriteTextWithStringId(link.GetSpriteText("dailyCount"), "static.dailyTask.times", times);
 
         bool inCD = info.dwLeftTime > 0;
         UIButton startBtn = link.GetButton("startBtn");
@@ -127,8 +129,18 @@ public class DailyTask : MonoBehaviour
         link.GetSpriteText("leftTimePanel").Text = inCD ? Utility.IntToTime((int)info.dwLeftTime) : string.Empty;
     }
 
+    /// <summary>
+    /// Once today's daily quests are used up, offers to buy more (the daily maximum) instead.
+    /// </summary>
     private void OnClickDoTask()
     {
+        if (Hero.Instance().NowDailyTaskTimes >= Hero.Instance().DailyMaxTaskTimes)
+        {
+            ModuleDialogManager.OnClickOKDelegate ok = new ModuleDialogManager.OnClickOKDelegate(OnClickAddMaxOK);
+            ModuleDialogManager.Instance().ShowModuleDialog("static.dailyTask.addMax", "static.dailyTask.addMaxInfo",
+                ENModuleDialogType.ModuleDlg_Both, ok, null);
+            return;
+        }
         PacketBuilder pb = new PacketBuilder();
         GMNetManager.Instance().SendData(pb.CGDailyTaskDoReq(info.dwTaskId, 0), pb.GetPacket());
     }
@@ -141,6 +153,12 @@ public class DailyTask : MonoBehaviour
         ModuleDialogManager.OnClickOKDelegate ok = new ModuleDialogManager.OnClickOKDelegate(OnClickSpeedUpOK);
         ModuleDialogManager.Instance().ShowModuleDialog("static.dailyTask.speedUp", "static.dailyTask.speedUpInfo",
             ENModuleDialogType.ModuleDlg_Both, ok, null, config.dwSpeedUpPrice);
+    }
+
+    private void OnClickAddMaxOK()
+    {
+        PacketBuilder pb = new PacketBuilder();
+        GMNetManager.Instance().SendData(pb.CGBuyDailyTaskReq(), pb.GetPacket());
     }
 
     private void OnClickSpeedUpOK()

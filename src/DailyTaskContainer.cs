@@ -102,6 +102,8 @@ public class DailyTaskContainer : IContainer {
         // The first task enumerated is selected. Hashtable order is not insertion order, so which
         // task that is is not fixed.
         int flag = 0;
+        scrollList.ClearList(true);
+        allButtons.Clear();
         foreach (DailyTask entry in allTasks.Values) {
 
             itemList = entry.CreateNewObj(base.gameObject);

@@ -25,6 +25,13 @@ public class ErrorDialogManager
         ErrorsInfo info = ConfigInstance.Instance().GetErrorByserialNumber(errorCode);
         string content = info != null ? info.informationText : string.Empty + errorCode;
         Debug.Log("Error dialog, code: " + errorCode + ", text: " + content);
+        // Over an open dialog (a shop's buy dialog, say) the error goes on the second layer.
+        if (ModuleDialogManager.Instance().NowDialog != null && SecondModuleDialogManager.Instance() != null)
+        {
+            SecondModuleDialogManager.Instance().ShowModuleDialog(ERROR_TITLE, content, ENModuleDialogType.ModuleDlg_OK,
+                okDelegate == null ? null : new SecondModuleDialogManager.OnClickOKDelegate(okDelegate), null);
+            return;
+        }
         ModuleDialogManager.Instance().ShowModuleDialog(ERROR_TITLE, content, ENModuleDialogType.ModuleDlg_OK, okDelegate, null);
     }
 }

@@ -295,6 +295,9 @@ public class GMNetManager : INetManager {
         pd = new PacketDealer(_ProcessDailyTaskBuyAck);
         AllDealers.Add(1803, pd);
 
+        pd = new PacketDealer(_ProcessAddDailyMaxTaskCountAck);
+        AllDealers.Add(1801, pd);
+
         // chat
         pd = new PacketDealer(_ProcessChatNtf);
         AllDealers.Add(1126, pd);
@@ -2247,6 +2250,19 @@ public class GMNetManager : INetManager {
         }
 
         Hero.Instance().RefreshDailyTaskCDTime(data);
+    }
+
+    private void _ProcessAddDailyMaxTaskCountAck(object GotObj) {
+        GC_ADD_DAILY_MAX_TASK_COUNT_ACK data = (GC_ADD_DAILY_MAX_TASK_COUNT_ACK)GotObj;
+        if (data.dwErrCode != 0) {
+            ErrorDialogManager.Instance().ShowErrorDialog(data.dwErrCode);
+            return;
+        }
+
+        Hero.Instance().DailyMaxTaskTimes = data.wDailyMaxTaskCount;
+        if (DailyTaskContainer.Instance() != null) {
+            (DailyTaskContainer.Instance() as DailyTaskContainer).Refresh();
+        }
     }
 
     #endregion

@@ -2605,7 +2605,7 @@ public class Hero : MonoBehaviour {
                     m_Info.dwPropDP = Data.stRoleDatas[i].dwValue;
                     break;
                 case 210:
-                    m_Prop.wSkillAntiDP = (ushort)Data.stRoleDatas[i].dwValue;
+                    m_Prop.wSkillAntiAP = (ushort)Data.stRoleDatas[i].dwValue;
                     break;
                 case 211:
                     m_Prop.wSkillAntiDP = (ushort)Data.stRoleDatas[i].dwValue;
@@ -4397,7 +4397,7 @@ public class Hero : MonoBehaviour {
 
 			EPEndTimeStamp--;
 			
-			if(expEndTimeStamp > 0)
+			if(expEndTimeStamp > 0 && expRate > 1)
 			{			
 				if(expRate <= 1)
 				{

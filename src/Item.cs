@@ -508,6 +508,10 @@ public class Item : MonoBehaviour
             showNumText.Text = "" + ItemAmount;
         }
 
+        // The dialog shows useDialogItemId; another row's refresh leaves it alone.
+        if (ItemId != useDialogItemId)
+            return;
+
         // 弹出框中的数量
         if (info.dwItemId >= 20001 && info.dwItemId <= 20500)
         {

@@ -1146,7 +1146,7 @@ public class OtherPlayer : MonoBehaviour
         //wanted times
         if (wantedTimes)
         {
-            wantedTimes.Text = string.Empty + Hero.Instance().m_Prop.byDailyIssueWantedCount + "/3";
+            wantedTimes.Text = string.Empty + Hero.Instance().m_Prop.byDailyIssueWantedCount + "/" + ConfigInstance.Instance().GetConsts.MaxWantedNum;
         }
 
         if(wantedMark != null)
@@ -1283,6 +1283,7 @@ public class OtherPlayer : MonoBehaviour
              ok.scriptWithMethodToInvoke = this;
              ok.methodToInvoke = "OnWantedPanelOKClick";
              GoldTipText.Text = "";
+             wantedGold = basePrice;
              UISlider slider = spriteLink.GetSlider("goldSlideBar");
              EZValueChangedDelegate delegateSliderValueChange = OnWantedSliderValueChange;
              slider.SetValueChangedDelegate(delegateSliderValueChange);
@@ -1480,6 +1481,7 @@ public class OtherPlayer : MonoBehaviour
         else if (errorCode == 904 || errorCode == 903)
         {
             ModuleDialogManager.OnDialogCloseDelegate closeDelegate = OnLackofWantedTimes;
+            if (ModuleDialogManager.Instance().NowDialog == null) OnLackofWantedTimes(); else
             ModuleDialogManager.Instance().SetCloseDialogDelegate( closeDelegate);
 		}
 	}

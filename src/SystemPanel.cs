@@ -204,9 +204,9 @@ public class SystemPanel : MonoBehaviour
     {
         // The FAQ dialog is closed and this panel removed before the help menu opens.
         SecondModuleDialogManager.Instance().CloseDialog();
-        // Unity defers Destroy to the end of the frame, so the help menu below is still created by
-        // this call.
-        Destroy(this.gameObject);
+        // Popped through MoveManager so its stack keeps no dead entry; the panel goes when the slide
+        // ends, after the help menu below is created.
+        MoveManager.Instance().PopShowObj();
 
         if (helpObj)
         {

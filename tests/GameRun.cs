@@ -36,10 +36,16 @@ public static class GameRun
         return "wait 2\ntap startBtn\ntype account " + account + "\ntype password secret\ntap 91LoginBtn\nwait 4\n";
     }
 
-    public static string Play(string commands)
+    /// <summary>A new, empty folder for the game's save files.</summary>
+    public static string NewDataFolder()
+    {
+        return Path.Combine(Path.GetTempPath(), "gamedata" + Guid.NewGuid().ToString("N"));
+    }
+
+    public static string Play(string commands, string data = null)
     {
         StartServer();
-        string data = Path.Combine(Path.GetTempPath(), "gamedata" + Guid.NewGuid().ToString("N"));
+        data = data ?? NewDataFolder();
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", "Game.dll");
         psi.WorkingDirectory = AppContext.BaseDirectory;
         psi.RedirectStandardInput = true;

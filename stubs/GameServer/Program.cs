@@ -512,7 +512,9 @@ public class GameServer
         {
             c.vars.TryGetValue(name, out v);
         }
-        return v;
+        bool paid;
+        // "paid": 1 when the order named by the request (szOrderSeq) was paid by SetOrderPaid.
+        return v == null && name == "paid" ? (orders.TryGetValue(Text(Get(req, "szOrderSeq")) ?? "", out paid) && paid ? "1" : "0") : v;
     }
 
     static bool Matches(string actual, string pattern)

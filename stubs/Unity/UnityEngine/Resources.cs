@@ -7,8 +7,10 @@
 //                                                  component Comp an element whose first string field is
 //                                                  value (or the child name) and whose field that can hold
 //                                                  the component is the component; f=v sets other fields
+//   child Type -> a/b/Comp.field ...               the same with the component Comp of child a/b
 // Values: strings ("quoted" for spaces), numbers, bools, enums, a prefab path for a GameObject field,
-// and "." for a component field: the component of that type on the same object.
+// and "." or "./child/path" for a GameObject or component field: that object (made earlier in the view)
+// or its component of the field's type.
 // Types are found by name across the loaded assemblies. Sounds, materials, textures are blank placeholders.
 using System;
 using System.Collections.Generic;
@@ -81,15 +83,16 @@ namespace UnityEngine
             if (w.Count < 2) return;
             Type type = Engine.FindType(w[1]);
             if (type == null) throw new Exception("no type " + w[1]);
-            Component comp = g.GetComponent(type) ?? g.AddComponent(type);
+            Component comp = (type == typeof(iTweenEvent) ? null : g.GetComponent(type)) ?? g.AddComponent(type); // tween presets: one per line
             int i = 2;
             for (; i < w.Count && w[i] != "->"; i++) Set(comp, w[i]);
             if (i >= w.Count - 1) return;
-            string[] target = w[i + 1].Split('.');
-            Component owner = root.GetComponent(Engine.FindType(target[0]));
+            int cut = w[i + 1].LastIndexOf('/'); // "a/b/Comp.field": the array of child a/b's component
+            string[] target = w[i + 1].Substring(cut + 1).Split('.');
+            Component owner = (cut < 0 ? root.transform : root.transform.Find(w[i + 1].Substring(0, cut))).GetComponent(Engine.FindType(target[0]));
             FieldInfo arrayField = owner.GetType().GetField(target[1]);
             Type et = arrayField.FieldType.GetElementType();
-            object element = Activator.CreateInstance(et);
+            object element = et == typeof(GameObject) ? g : Activator.CreateInstance(et); // a GameObject[] takes the object itself
             bool named = false;
             for (int k = i + 2; k < w.Count; k++)
             {
@@ -120,10 +123,16 @@ namespace UnityEngine
             FieldInfo f = obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy);
             for (Type t = obj.GetType(); f == null && t != null; t = t.BaseType)
                 f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(obj, text == "." && obj is Component ? ((Component)obj).GetComponent(f.FieldType) : Parse(text, f.FieldType)); return; }
+            if (f != null) { f.SetValue(obj, (text == "." || text.StartsWith("./")) && obj is Component ? Here((Component)obj, text, f.FieldType) : Parse(text, f.FieldType)); return; }
             PropertyInfo p = obj.GetType().GetProperty(name);
             if (p == null) throw new Exception("no field " + name + " in " + obj.GetType().Name);
             p.SetValue(obj, Parse(text, p.PropertyType));
+        }
+
+        static object Here(Component c, string path, Type t)
+        {
+            GameObject g = path == "." ? c.gameObject : c.transform.Find(path.Substring(2)).gameObject;
+            return t == typeof(GameObject) ? (object)g : g.GetComponent(t);
         }
 
         static object Parse(string text, Type t)
