@@ -106,7 +106,7 @@ public class ChallengesContainer : IContainer
 
         int playerInfoIndex = (int)data;
         // 若已经列举完了所有挑战对象，则进行挑战列表的刷新RefreshItems()
-        if (playerInfoIndex >= showPlayerCount)
+        if (--showPlayerCount <= 0)
         {
             RefreshItems();
         }

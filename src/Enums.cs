@@ -127,13 +127,15 @@ public enum EN_Chat_Type
     EN_Chat_Type_SYS = (int)NtfTypeDefine.NTFTYPE_SYSTEM_MSG,
 }
 
-// 公会头衔 (SGuildMemberInfo.byTitle, BaseDefine.cs): 会长5 副会长4 精英3 普通成员1
+// 公会头衔 (SGuildMemberInfo.byTitle): the index into Consts.GuildPositionStringId (member,
+// vice president, president), as the title texts are looked up. The president's own row is the
+// one MemberContainer labels disband, so VicePresident is the president's value.
 public enum EGuildPosition
 {
-    GuildPosition_Member = 1,
-    GuildPosition_Vice = 3,
-    GuildPosition_VicePresident = 4,
-    GuildPosition_President = 5,
+    GuildPosition_Member = 0,
+    GuildPosition_Vice = 1,
+    GuildPosition_VicePresident = 2,
+    GuildPosition_President = 2,
 }
 
 public enum GUILD_TITLE
@@ -385,10 +387,11 @@ public enum EAnimState
     AnimState_Won,
 }
 
+// A task the server does not list is NotActive, shown as its Init look (a day-building task to buy).
 public enum EN_GuildTask_State
 {
     GuildTaskState_Init,
-    GuildTaskState_NotActive,
+    GuildTaskState_NotActive = GuildTaskState_Init,
     GuildTaskState_Active,
     GuildTaskState_CD,
 }

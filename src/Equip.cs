@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using QuadeNo;
 
@@ -155,6 +156,17 @@ public class Equip : MonoBehaviour
         return link;
     }
 
+    /// <summary>
+    /// Equipment is sold by the store of the current scene (equip.txt, 地图商店), not by the item shop.
+    /// </summary>
+    private static bool SoldHere(uint id)
+    {
+        int store = SceneLoader.Instance().NowSceneId;
+        ArrayList arms = ConfigInstance.Instance().GetStoreArmsById(store);
+        ArrayList armors = ConfigInstance.Instance().GetStoreArmorsById(store);
+        return (arms != null && arms.Contains(id)) || (armors != null && armors.Contains(id));
+    }
+
     private static void SetFrame(PackedSprite sprite, int frame)
     {
         sprite.PlayAnim(0);
@@ -203,7 +215,7 @@ public class Equip : MonoBehaviour
         UIButton buyBtn = sl.GetButton("firstSellBtn");
         dialogSellBtn = sl.GetButton("secondSellBtn");
         UIButton forgeBtn = sl.GetButton("thirdSellBtn");
-        if (btnState == 0 && !ConfigInstance.Instance().HaveThisShopItem(EquipId))
+        if (btnState == 0 && !SoldHere(EquipId))
         {
             buyBtn.gameObject.SetActiveRecursively(false);
         }

@@ -680,7 +680,7 @@ public class GuildTaskPanel : MonoBehaviour {
 						string mName = string.Empty;
 						if (task.MonsterConfig != null)
 						{
-							mName = LanguageManager.Instance().GetTextById(task.GuildTaskConfig.strName);
+							mName = LanguageManager.Instance().GetTextById(task.MonsterConfig.strName);
 						}
 						object[] replaceStr = { log.roleName, mName, log.logItem.dwBossHPDamage };
 						LanguageManager.Instance().SetSpriteTextWithStringId(logText, "log.guildTask.doBoss", replaceStr);

@@ -3731,7 +3731,7 @@ public class Hero : MonoBehaviour {
             (FriendsContainer.Instance() as FriendsContainer).AddSingleFriend(roleId);
         }
 
-        if (FollowContainer.Instance())
+        if (!IsFans(roleId) && FollowContainer.Instance())
         {
             (FollowContainer.Instance() as FollowContainer).AddSingleFollow(roleId);
         }

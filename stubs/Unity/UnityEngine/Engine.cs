@@ -1,7 +1,7 @@
 // Stand-in for the Unity 3 engine's player loop and its static services (Application, Time, Debug):
 // Engine.Run runs frames in real time and, between them, the typed console commands
 //   tap NAME | type NAME TEXT | slide NAME VALUE | scroll NAME VALUE | wait SECONDS | show | quit
-// on the controls (IConsoleControl) of active objects; `show` prints the screen as text.
+// on the controls (IConsoleControl) of active objects (NAME#k: the k-th of that name); `show` prints the screen as text.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -169,20 +169,24 @@ namespace UnityEngine
         }
 
         // The active scene object named NAME or matching the a/b path; with want set, only one holding such a component.
-        // Ties go to the most recently created.
+        // Ties go to the most recently created; NAME#k picks the k-th in creation order (rows of a list share names).
         internal static GameObject FindActive(string path, Type want)
         {
+            int nth = 0, mark = path.LastIndexOf('#');
+            if (mark > 0 && int.TryParse(path.Substring(mark + 1), out nth)) path = path.Substring(0, mark);
             string[] parts = path.Trim('/').Split('/');
-            GameObject best = null;
+            List<GameObject> found = new List<GameObject>();
             foreach (GameObject g in scene)
             {
                 if (!g.activeSelf || g.destroyed || (want != null && g.GetComponent(want) == null)) continue;
                 Transform t = g.transform;
                 int i = parts.Length - 1;
                 while (i >= 0 && t != null && t.name == parts[i]) { i--; t = t.parent; }
-                if (i < 0 && (best == null || g.serial > best.serial)) best = g;
+                if (i < 0) found.Add(g);
             }
-            return best;
+            found.Sort((a, b) => a.serial.CompareTo(b.serial));
+            if (nth > 0) return nth <= found.Count ? found[nth - 1] : null;
+            return found.Count > 0 ? found[found.Count - 1] : null;
         }
 
         // Runs one console line; returns the seconds to run frames before the next one.
