@@ -363,5 +363,9 @@ public class FollowContainer : IContainer {
     /// <param name="roleId"></param>
     public void RefreshSinglePlayer(uint roleId)
     {
+        if (allFollows.Contains(roleId))
+        {
+            (allFollows[roleId] as Friend).Refresh();
+        }
     }
 }

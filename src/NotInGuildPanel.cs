@@ -144,6 +144,8 @@ public class NotInGuildPanel : MonoBehaviour
         }
         ModuleDialogManager.Instance().CloseDialog();
         MoveManager.Instance().CloseAll();
+        // The panel goes at the end of the frame; the id's reply may come first and must open the guild.
+        instance = null;
         Hero.Instance().SendGuildIdReq();
     }
 }

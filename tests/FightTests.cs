@@ -41,8 +41,8 @@ public class FightTests
         Assert.Contains("gold: \"+320\"", fight);
         string after = Show(output, 3);
         Assert.DoesNotContain("03Battle_win", after);
-        Assert.Contains("price: \"2880\"", Row(after, "Brutus", "pk1Btn"));
-        Assert.Contains("pkBtn: UIButton disabled", Row(after, "Brutus", "pk1Btn"));
+        Assert.Contains("price: \"2880\"", Row(after, "Brutus", "pkBtn"));
+        Assert.Contains("pkBtn: UIButton disabled", Row(after, "Brutus", "pkBtn"));
     }
 
     [Fact]
@@ -67,9 +67,9 @@ public class FightTests
         string output = GameRun.Play(Start("vetfight9c") + "tap wantedBtn\nwait 2\nshow\ntap wantedBtn\nwait 2\nshow\n");
         string board = Show(output, 1);
         Assert.Contains("UIScrollList 4 items", board);
-        Assert.Contains("wantedBtn: UIButton disabled", Row(board, "Hero", "wanted1Btn"));     // the hero himself
-        Assert.Contains("wantedBtn: UIButton disabled", Row(board, "Darius", "wanted1Btn"));   // posted by the hero
-        Assert.Contains("wantedBtn: UIButton enabled", Row(board, "Felix", "wanted1Btn"));
+        Assert.Contains("wantedBtn: UIButton disabled", Row(board, "Hero", "wantedBtn"));     // the hero himself
+        Assert.Contains("wantedBtn: UIButton disabled", Row(board, "Darius", "wantedBtn"));   // posted by the hero
+        Assert.Contains("wantedBtn: UIButton enabled", Row(board, "Felix", "wantedBtn"));
         string hunted = Show(output, 2);
         Assert.Contains("title: \"Bounty claimed!\"", hunted);
         Assert.Contains("gold: \"+1500\"", hunted);
@@ -144,12 +144,12 @@ public class FightTests
     [Fact]
     public void RefreshedRivalsAllShowAndALostFightLeavesTooLittleHp()
     {
-        // Brutus's info is cached from the first list and comes back before Gaius's.
+        // Brutus's info is cached from the first list and comes back before Felix's.
         string output = GameRun.Play(Start("vetfight9h") + "tap challengeBtn\nwait 2\ntap refreshBtn\nwait 2\nshow\ntap pkBtn\nwait 2\nshow\n"
             + "tap 47FullScreenBtn(Clone)\nwait 1\ntap refreshBtn\nwait 2\ntap pkBtn\nwait 2\nshow\n");
         string list = Show(output, 1);
         Assert.Contains("UIScrollList 2 items", list);
-        Assert.Contains("name: \"Gaius\"", list);
+        Assert.Contains("name: \"Felix\"", list);
         string lost = Show(output, 2);
         Assert.Contains("title: \"Defeat\"", lost);
         Assert.Contains("gold: \"-100\"", lost);

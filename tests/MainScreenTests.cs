@@ -11,11 +11,13 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void HudShowsTheRoleWithTimersRatesHotKeysAndTickers()
+    public void HudShowsTheRoleTimersRatesCityHostHotKeysAndTickers()
     {
         string o = GameRun.Play(Vet("vetHud") + "wait 2\nshow\n");
         Assert.Contains("level: \"17\"", o);
         Assert.Contains("exp: \"300/692\"", o);
+        Assert.Contains("leizhu: \"Champion\"", o);      // arena 2, of this city: Gaius
+        Assert.Contains("playerName: \"Gaius\"", o);
         Assert.Contains("HPRate: \"( X2)\"", o);
         Assert.Contains("guildBtn: UIButton enabled", o);
         Assert.Contains("worldChats: \"Ajax: Selling healing potions cheap.\"", o);

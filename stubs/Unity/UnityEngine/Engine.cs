@@ -226,6 +226,8 @@ namespace UnityEngine
 
         static bool Show(GameObject g, int depth, TextWriter output)
         {
+            // An object scaled to nothing is not seen, nor is anything under it.
+            if (g.transform.localScale.x == 0 || g.transform.localScale.y == 0) return false;
             List<string> parts = new List<string>();
             if (g.activeSelf)
                 foreach (IConsoleControl c in g.GetComponents<IConsoleControl>())
