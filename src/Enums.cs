@@ -64,6 +64,7 @@ public enum EIDNTF
 public enum ENFriendNtfType
 {
     ENFriendNtf_RequestAdd = HeadProtoConst.NTF_FRIEND_APPLY,
+    ENFriendNtf_Remove = HeadProtoConst.NTF_FRIEND_REMOVE,
 }
 
 public enum ENMercenaryNtfType

@@ -636,7 +636,7 @@ public class GuildWarContainer : IContainer
                 else
                 {
                     
-                    encourageBtn.transform.localScale = Vector3.zero;
+                    encourageBtn.transform.localScale = Vector3.one;
                     encourageBtn.controlIsEnabled = true;
                     encourageBtn.scriptWithMethodToInvoke = this;
                     encourageBtn.methodToInvoke = "OnClickEncourage";

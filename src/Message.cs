@@ -526,7 +526,7 @@ public class MessageSys : IMessage
 		SpriteText sysInfo = spriteLink.GetSpriteText("info");
 		// The message bytes are decoded as UTF-8 here, while the other entries use
 		// Utility.BytesToString for names.
-		LanguageManager.Instance().SetSpriteText(sysInfo,System.Text.Encoding.UTF8.GetString(info.szMsg));
+		LanguageManager.Instance().SetSpriteText(sysInfo,Utility.BytesToString(info.szMsg));
 		return ShowObj;
 	}
 }

@@ -159,13 +159,9 @@ public class MessageContainer : IContainer
 				break;
 			case ENMessageType.Message_Battle:
 				retVal = NtfManager.Instance().AllBattleMessages;
-				// This appends wanted notices to the list the manager returned, so each call adds
-				// to that same list again if it is the stored one.
-				retVal.AddRange(NtfManager.Instance().AllWantedMessages);
 				break;
 			case ENMessageType.Message_Friend:
 				retVal = NtfManager.Instance().AllFriendMessages;
-				retVal.AddRange(NtfManager.Instance().AllMercenaryMessages);
 				break;
 			case ENMessageType.Message_Gift:
 				retVal = NtfManager.Instance().AllGiftMessages;

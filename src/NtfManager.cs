@@ -75,7 +75,7 @@ public class NtfManager : MonoBehaviour
             case (ushort)NtfTypeDefine.NTFTYPE_FRIEND:
                 {
                     NTF_Friend frd = ntf.obj as NTF_Friend;
-                    if (frd.byType == (byte)ENFriendNtfType.ENFriendNtf_RequestAdd || frd.byType == (byte)ENFriendNtfType.ENFriendNtf_RequestAdd)
+                    if (frd.byType == (byte)ENFriendNtfType.ENFriendNtf_RequestAdd || frd.byType == (byte)ENFriendNtfType.ENFriendNtf_Remove)
                     {
                         return true;
                     }
@@ -338,7 +338,7 @@ public class NtfManager : MonoBehaviour
             ArrayList arr = new ArrayList();
             foreach (NtfContent ntf in allMessages)
             {
-                if (ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_MONSTER_CTRL || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_WANTED || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_ARENA)
+                if (ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_MONSTER_CTRL || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_WANTED || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_ARENA || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_EXP_SNATCHPLACE)
                 {
                     arr.Add(ntf);
                 }
@@ -360,7 +360,7 @@ public class NtfManager : MonoBehaviour
             {
                 // Military-group notices count as friend messages here and also appear in
                 // AllMercenaryMessages.
-                if (ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_FRIEND || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_MILITARYGROUP)
+                if (ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_FRIEND || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_MILITARYGROUP || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_GUILD_ENEMY_APPEAR)
                 {
                     arr.Add(ntf);
                 }
@@ -398,7 +398,7 @@ public class NtfManager : MonoBehaviour
             ArrayList arr = new ArrayList();
             foreach (NtfContent ntf in allMessages)
             {
-                if (ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_GIFT)
+                if (ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_GIFT || ntf.ntfType == (ushort)NtfTypeDefine.NTFTYPE_ADDFRIEND)
                 {
                     arr.Add(ntf);
                 }

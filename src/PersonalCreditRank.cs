@@ -730,9 +730,9 @@ public class PersonalCreditRank : IContainer
         // With no rank there is no page to jump to.
         if (myRank != 65535)
         {
-            // Rounds the own index down to the start of its page. With MyIndex 47 and pageSize 20,
-            // the request is for offset 40.
-            SendRequest((ushort)(MyIndex / pageSize * pageSize));
+            // Rounds the own (0-based) rank down to the start of its page. With MyRank 47 and
+            // pageSize 20, the request is for offset 40.
+            SendRequest((ushort)(MyRank / pageSize * pageSize));
             // Set after sending, so the next page ack scrolls to the player's own row instead of
             // the page top.
             isSearchingMyRank = true;

@@ -276,7 +276,7 @@ public class PrivateChatContainer : IContainer
 		}
 		// With fewer than 8 conversations, the last summary is appended directly. Otherwise a
 		// forward slide is run as if the list had been dragged past its end.
-		if (nowFirstItem == 0 && chats.Count < 8)
+		if (nowFirstItem == 0 && chats.Count <= 8)
 		{
 			LastWordsOfPrivateChat pushChat = (LastWordsOfPrivateChat)chats[chats.Count - 1];
 			InsertNewInfo(pushChat, false);

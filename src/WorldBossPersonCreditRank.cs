@@ -546,9 +546,9 @@ public class WorldBossPersonCreditRank: IContainer{
 	private void OnMyRankClick(){
 		if(myRank != ushort.MaxValue)
 		{
-			// Rounds the player's index down to the start of its page. Example: index 47 with page
-			// size 20 gives 40.
-			SendRequest((ushort)(MyIndex/pageSize * pageSize));
+			// Rounds the player's (1-based) rank down to the start of its page. Example: rank 48
+			// with page size 20 gives 40.
+			SendRequest((ushort)((MyRank - 1)/pageSize * pageSize));
 			isSearchingMyRank = true;
 		}		
 	}

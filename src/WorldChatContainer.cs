@@ -531,6 +531,39 @@ public class WorldChatContainer : IContainer
     }
 
     /// <summary>
+    /// Sends the typed line to world chat; each line costs a horn, so without one the horn dialog
+    /// opens instead. The line shows at once, as the server's copy of it is dropped.
+    /// </summary>
+    public void OnClickEnter()
+    {
+        if (Hero.Instance().GetItemAmountByID(Consts.HORN_ITEMID) == 0)
+        {
+            OnClickHornBtn();
+            return;
+        }
+
+        string msgString = inputText.Text;
+        foreach (object item in ConfigInstance.Instance().AllFilterItems)
+        {
+            msgString = msgString.Replace(item.ToString(), "**");
+        }
+
+        if (msgString != string.Empty && msgString.Length <= 1024)
+        {
+            ChatMsg cMsg = new ChatMsg();
+            cMsg.stBaseInfo = new PlayerDisBaseInfo();
+            cMsg.stBaseInfo.dwRoleId = Hero.Instance().m_Info.dwRoleId;
+            cMsg.dwSendTime = (UInt32)Utility.GetNowUTC();
+            cMsg.stBaseInfo.szName = Hero.Instance().m_Info.szName;
+            cMsg.szMsg = Utility.StringToBytes(msgString);
+            NtfManager.Instance().AddWorldChat(cMsg, true);
+            PacketBuilder pBuilder = new PacketBuilder();
+            GMNetManager.Instance().SendData(pBuilder.CGChatSend((byte)EN_ChatType.Chat_World, 0, msgString), pBuilder.GetPacket());
+            inputText.Text = string.Empty;
+        }
+    }
+
+    /// <summary>
     /// Updates the horn count on the tab and, when open, in the buy dialog.
     /// </summary>
     public void Refresh()

@@ -19,6 +19,8 @@ public class ManagerTests
     [Fact]
     public void BlockManagerBlocksARequestSentAgainUntilItsReplyArrives()
     {
+        // The loading view's buttons sound through the scene's SoundManager.
+        if (SoundManager.Instance() == null) new GameObject("SoundManager").AddComponent<SoundManager>();
         BlockManager block = BlockManager.Instance();
         block.CloseBlock();
 

@@ -60,6 +60,19 @@ public class StoreTests
     }
 
     [Fact]
+    public void HonourShopSellsAPotionForHonourAndRefusesAStoneAboveIt()
+    {
+        // Reached through the world map's Crete Island; row 1 is the Great Healing Potion (50 honour),
+        // row 4 the Purple Fusion Stone (200, more than the 150 held).
+        string o = GameRun.Play(Vet("vetHonour") + "tap mapBtn\nwait 1\ntap creteIsland\nwait 2\ntap honorShopBtn\nwait 2\n"
+            + "tap 1\nwait 1\ntap buyBtn\nwait 1\nshow\ntap exitBtn\nwait 1\ntap 4\nwait 1\ntap buyBtn\nwait 1\nshow\n");
+        string bought = o.Substring(0, o.LastIndexOf("> show"));
+        Assert.Contains("honorNum: \"100\"", bought);
+        Assert.Contains("name: \"Great Healing Potion\"\n        price: \"50\"\n        num: \"1\"", bought);
+        Assert.Contains("info: \"Not enough honour.\"", After(o, "show"));
+    }
+
+    [Fact]
     public void CityShopSellsAKopisAndMarksTheXiphosTooHigh()
     {
         // Corinth's store: row 2 is the Kopis (level 15), row 3 the Spartan Xiphos (level 20).
