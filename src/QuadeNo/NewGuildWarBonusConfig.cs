@@ -1,61 +1,22 @@
-using System.Collections;
-
 namespace QuadeNo
 {
-    public class SNewGuildWarBonusTemplate
+    public class SNewGuildWarBonusTemplate : SRankBonusTemplate
     {
-        public uint itemId1;
-        public uint itemNum1;
-        public uint itemId2;
-        public uint itemNum2;
     }
 
     /// <summary>
-    /// Guild war rank rewards keyed by the int one-based rank from "排名".
+    /// Guild war rank rewards, read as RankBonusConfig reads its table.
     /// </summary>
-    public class NewGuildWarBonusConfig : QuadeNoConfigBase
+    public class NewGuildWarBonusConfig : RankBonusConfig
     {
-        Hashtable m_bonus = new Hashtable();
-
-        public override bool LoadConfigFromFile(string strFile)
+        protected override SRankBonusTemplate NewTemplate()
         {
-            LoadBonusByConfig(strFile, 0);
-            return true;
-        }
-
-        public override bool LoadConfigFromText(string text)
-        {
-            LoadBonusByConfig(text, 1);
-            return true;
-        }
-
-        public void LoadBonusByConfig(string str, byte byType)
-        {
-            this.m_bonus.Clear();
-
-            FxConfig fxConfig = new FxConfig();
-            if (0 == byType)
-                fxConfig.LoadConfig(str);
-            else
-                fxConfig.LoadConfigFromText(str);
-            int iCount = fxConfig.GetCount();
-
-            for (int i = 0; i < iCount; ++i)
-            {
-                SNewGuildWarBonusTemplate bonus = new SNewGuildWarBonusTemplate();
-                bonus.itemId1 = fxConfig.GetUInt(i, "道具ID1");
-                bonus.itemNum1 = fxConfig.GetUInt(i, "道具数量1");
-                bonus.itemId2 = fxConfig.GetUInt(i, "道具ID2");
-                bonus.itemNum2 = fxConfig.GetUInt(i, "道具数量2");
-
-                this.m_bonus.Add(fxConfig.GetInt(i, "排名"), bonus);
-            }
+            return new SNewGuildWarBonusTemplate();
         }
 
         public SNewGuildWarBonusTemplate GetNewGuildWarBonusByRank(int rank)
         {
-            // Returns null for a rank with no row.
-            return (SNewGuildWarBonusTemplate)this.m_bonus[rank];
+            return (SNewGuildWarBonusTemplate)GetRankBonusByRank(rank);
         }
     }
 }

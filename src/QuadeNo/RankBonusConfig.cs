@@ -17,6 +17,12 @@ namespace QuadeNo
     {
         Hashtable m_bonus = new Hashtable();
 
+        // The world boss and guild war tables share this shape; each builds its own template.
+        protected virtual SRankBonusTemplate NewTemplate()
+        {
+            return new SRankBonusTemplate();
+        }
+
         public override bool LoadConfigFromFile(string strFile)
         {
             LoadBonusByConfig(strFile, 0);
@@ -42,7 +48,7 @@ namespace QuadeNo
 
             for (int i = 0; i < iCount; ++i)
             {
-                SRankBonusTemplate bonus = new SRankBonusTemplate();
+                SRankBonusTemplate bonus = NewTemplate();
                 bonus.itemId1 = fxConfig.GetUInt(i, "道具ID1");
                 bonus.itemNum1 = fxConfig.GetUInt(i, "道具数量1");
                 bonus.itemId2 = fxConfig.GetUInt(i, "道具ID2");

@@ -1,61 +1,22 @@
-using System.Collections;
-
 namespace QuadeNo
 {
-    public class SWorldBossBonusTemplate
+    public class SWorldBossBonusTemplate : SRankBonusTemplate
     {
-        public uint itemId1;
-        public uint itemNum1;
-        public uint itemId2;
-        public uint itemNum2;
     }
 
     /// <summary>
-    /// World boss rank rewards keyed by the int one-based rank from "排名".
+    /// World boss rank rewards, read as RankBonusConfig reads its table.
     /// </summary>
-    public class WorldBossBonusConfig : QuadeNoConfigBase
+    public class WorldBossBonusConfig : RankBonusConfig
     {
-        Hashtable m_bonus = new Hashtable();
-
-        public override bool LoadConfigFromFile(string strFile)
+        protected override SRankBonusTemplate NewTemplate()
         {
-            LoadBonusByConfig(strFile, 0);
-            return true;
-        }
-
-        public override bool LoadConfigFromText(string text)
-        {
-            LoadBonusByConfig(text, 1);
-            return true;
-        }
-
-        public void LoadBonusByConfig(string str, byte byType)
-        {
-            this.m_bonus.Clear();
-
-            FxConfig fxConfig = new FxConfig();
-            if (0 == byType)
-                fxConfig.LoadConfig(str);
-            else
-                fxConfig.LoadConfigFromText(str);
-            int iCount = fxConfig.GetCount();
-
-            for (int i = 0; i < iCount; ++i)
-            {
-                SWorldBossBonusTemplate bonus = new SWorldBossBonusTemplate();
-                bonus.itemId1 = fxConfig.GetUInt(i, "道具ID1");
-                bonus.itemNum1 = fxConfig.GetUInt(i, "道具数量1");
-                bonus.itemId2 = fxConfig.GetUInt(i, "道具ID2");
-                bonus.itemNum2 = fxConfig.GetUInt(i, "道具数量2");
-
-                this.m_bonus.Add(fxConfig.GetInt(i, "排名"), bonus);
-            }
+            return new SWorldBossBonusTemplate();
         }
 
         public SWorldBossBonusTemplate GetWorldBossBonusByRank(int rank)
         {
-            // Returns null for a rank with no row.
-            return (SWorldBossBonusTemplate)this.m_bonus[rank];
+            return (SWorldBossBonusTemplate)GetRankBonusByRank(rank);
         }
     }
 }
