@@ -249,9 +249,9 @@ public class GuildMineralWarContainer : IContainer
         awardPerSec = Data.dwAwardPerSec;
         CurAward = Data.dwCurAward;
 
-        // Sets the field rather than IsSelfOccupying, so the state label and award text stay as
-        // they are here. The loop sets it again if the hero is found.
-        isSelfOccupying = false;
+        // Cleared here and set again by the loop if the hero is found; the property also switches
+        // the state label and the award text.
+        IsSelfOccupying = false;
         // clear the hashtable before refill data
         occupyTimeHashtable.Clear();
         for (int i = 0; i < Data.wCount; ++i)
@@ -317,7 +317,7 @@ public class GuildMineralWarContainer : IContainer
                 OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPlaces[i].dwRoleId, eh, placeId);
                 if (Data.stPlaces[i].dwRoleId == Hero.Instance().RoleId)
                 {
-                    isSelfOccupying = true;
+                    IsSelfOccupying = true;
                 }
             }
             else
@@ -522,7 +522,7 @@ public class GuildMineralWarContainer : IContainer
 
             if (Data.stPlaceInfo.dwRoleId == Hero.Instance().RoleId)
             {
-                isSelfOccupying = true;
+                IsSelfOccupying = true;
             }
         }
 
@@ -542,6 +542,7 @@ public class GuildMineralWarContainer : IContainer
         }
 
         OccupyInfo info = m_SnatchPosInfo[placeId] as OccupyInfo;
+        uint oriRoleId = info.roleId;
         info.roleId = Data.stPlaceInfo.dwRoleId;
 
         GameObject go = info.go;
@@ -566,7 +567,7 @@ public class GuildMineralWarContainer : IContainer
         {
             BattleModule.BattleModuleFightEndDelegate dele = new BattleModule.BattleModuleFightEndDelegate(OnFightAnimEnd);        
             BattleModule.Instance().SetAnimEndDel(dele, placeId);
-            BattleModule.Instance().OnBattleResult(Data.stPlaceInfo.dwRoleId, Data.byWin, Data, EN_FightType.Fight_ExpSnatch, 0);
+            BattleModule.Instance().OnBattleResult(oriRoleId, Data.byWin, Data, EN_FightType.Fight_ExpSnatch, 0);
         }
         else if (m_SnatchPosInfo.Contains(placeId))
         {
@@ -575,7 +576,7 @@ public class GuildMineralWarContainer : IContainer
 
             if (Data.stPlaceInfo.dwRoleId == Hero.Instance().RoleId)
             {
-                isSelfOccupying = false;
+                IsSelfOccupying = false;
             }
         }
         
@@ -597,14 +598,14 @@ public class GuildMineralWarContainer : IContainer
 
         if (info.roleId == Hero.Instance().RoleId)
         {
-            isSelfOccupying = true;
+            IsSelfOccupying = true;
         }
     }
 
     public void OnSnatchPlaceLeaveAck(GC_SNATCH_PLACE_LEAVE_ACK Data)
     {
         // Cleared before the row resets, so the award stops counting on the next tick.
-        isSelfOccupying = false;
+        IsSelfOccupying = false;
         OnSnatchPlaceTurnEmpty(Data.stPlaceInfo.dwPlaceId);
     }
 

@@ -4660,7 +4660,7 @@ public class Hero : MonoBehaviour {
                 yield break;
             }
 
-            if (res.Contains("ret"))
+            if (res.Contains("ret") && res["ret"].ToString() != "0")
             {
                 needDisplaySystemForFeedback();
             }

@@ -27,6 +27,9 @@ public class GameServer
     static Dictionary<string, Dictionary<string, string>> accounts = new Dictionary<string, Dictionary<string, string>>();
     static Dictionary<string, bool> orders = new Dictionary<string, bool>();
     static int feedbacks;
+    // Each report gets a reply: {mid, title, time, told}; mGetFeedback lists them all, isHaveNewReply
+    // counts those not told yet.
+    static List<string[]> reports = new List<string[]>();
     // Own codec instances: the client's PacketBuilder ones may run in the same process.
     static CliProto cli = new CliProto();
     static HeadProto head = new HeadProto();
@@ -158,10 +161,23 @@ public class GameServer
                 case "feedback":
                     string api = System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body))["api"] ?? "";
                     Store("feedback", (++feedbacks) + ".txt", Encoding.UTF8.GetBytes(api));
-                    string method = api.StartsWith("{") ? JsonDocument.Parse(api).RootElement.GetProperty("method").GetString() : "";
+                    JsonElement root = api.StartsWith("{") ? JsonDocument.Parse(api).RootElement : new JsonElement();
+                    string method = root.ValueKind == JsonValueKind.Object ? root.GetProperty("method").GetString() : "";
+                    string mid = root.ValueKind == JsonValueKind.Object ? root.GetProperty("mid").GetString() : "";
+                    if (method == "Feedback.sendFeedback")
+                    {
+                        reports.Add(new string[] { mid, root.GetProperty("param").GetProperty("title").GetString(), root.GetProperty("time").GetString(), "0" });
+                    }
+                    List<string> rows = new List<string>();
+                    foreach (string[] r in reports.FindAll(r => r[0] == mid && (method == "Feedback.mGetFeedback" || r[3] == "0")))
+                    {
+                        rows.Add("{\"msgtitle\":" + JsonSerializer.Serialize(r[1]) + ",\"msgtime\":" + r[2] + ",\"rptitle\":\"Thank you, we are looking into it.\"}");
+                        r[3] = method == "Feedback.isHaveNewReply" ? "1" : r[3];
+                    }
                     reply = method == "Feedback.sendFeedback" ? "{\"ret\":{\"fid\":" + feedbacks + "}}"
                         : method == "Feedback.sendFeedBackPicture" ? "{\"ret\":{\"isSave\":1}}"
-                        : method == "Feedback.mGetFeedback" ? "{\"ret\":[]}" : "{}";
+                        : method == "Feedback.mGetFeedback" ? "{\"ret\":[" + string.Join(",", rows) + "]}"
+                        : method == "Feedback.isHaveNewReply" ? "{\"ret\":" + rows.Count + "}" : "{}";
                     break;
                 default:
                     foreach (string f in new string[] { Path.Combine(configDir, name), Path.Combine(dir, name), Path.Combine(storeDir, "uploads", name) })
