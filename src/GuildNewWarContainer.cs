@@ -156,7 +156,8 @@ public class GuildNewWarContainer : IContainer
         GUILD_WAR_LOG_INFO log = obj as GUILD_WAR_LOG_INFO;
         string textId = log.dwActionType == (uint)NEWGUILDWAR_TIMER_TYPE.GUILD_WAR_BLESS_TIMER ?
             "static.newGuildWar.blessLogText" : "static.newGuildWar.attackLogInfo";
-        object[] param = { Utility.BytesToString(info.stInfo.szName), "", log.dwValue };
+        SGuildDisplayInfo guild = GuildBaseInfoMgr.Instance().GetGuildInfo(log.dwGuildID);
+        object[] param = { Utility.BytesToString(info.stInfo.szName), guild == null ? "" : Utility.BytesToString(guild.szName), log.dwValue };
         LanguageManager.Instance().SetSpriteTextWithStringId(Link.GetSpriteText("lastLog"), textId, param);
     }
 

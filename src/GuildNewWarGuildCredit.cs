@@ -77,9 +77,8 @@ public class GuildNewWarGuildCredit : IContainer
         SpriteLink spriteLink = null;
         ArrayList toSortList = new ArrayList();
 
-        // Only the first dwTotalGuildsNum entries are read, so stPageGuildsData must hold at least
-        // that many.
-        for (int i = 0; i < Data.dwTotalGuildsNum; i++)
+        // Only the dwPageGuildsNum entries of this page are read; dwTotalGuildsNum counts all pages.
+        for (int i = 0; i < Data.dwPageGuildsNum; i++)
             toSortList.Add(Data.stPageGuildsData[i]);
 
         CreditComparer creditComp = new CreditComparer();

@@ -294,7 +294,7 @@ public class GuildNewWarLog : IContainer
 
         if (param.warLog.dwActionType == (uint)NEWGUILDWAR_TIMER_TYPE.GUILD_WAR_BLESS_TIMER)
         {
-            object[] param2 = { param.gotName[param.warLog.dwRoleID] as string, guildName, guildName, param.warLog.dwValue };
+            object[] param2 = { param.gotName[param.warLog.dwRoleID] as string, guildName, param.warLog.dwValue };
             LanguageManager.Instance().SetSpriteTextWithStringId(spriteText, "static.newGuildWar.blessLogText", param2);
         }
         else if (param.warLog.dwActionType == (uint)NEWGUILDWAR_TIMER_TYPE.GUILD_WAR_ATTACK_TIMER)

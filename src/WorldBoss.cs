@@ -572,7 +572,7 @@ public class WorldBoss : IContainer
                 {
                     hpBar.transform.localScale = new Vector3(hpPerc, 1, 1);
                     // Rounding up keeps a live boss from showing 0%: 1 of 10000 HP reads as 1%.
-                    int perc = Mathf.CeilToInt(hpPerc * 100.0f);
+                    int perc = Mathf.CeilToInt(bossState.dwLeftHP * 100.0f / monsterTemplate.dwHP);
                     bossHPText.Text = string.Empty + bossState.dwLeftHP + "/" + monsterTemplate.dwHP + "[" + perc + "%]";
                 }
 
@@ -639,7 +639,7 @@ public class WorldBoss : IContainer
         if (hpBar)
         {
             hpBar.transform.localScale = new Vector3(hpPerc, 1, 1);
-            int percHp = Mathf.CeilToInt(hpPerc * 100.0f);
+            int percHp = Mathf.CeilToInt(bossState.dwLeftHP * 100.0f / monsterTemplate.dwHP);
             bossHPText.Text = string.Empty + bossState.dwLeftHP + "/" + monsterTemplate.dwHP + "[" + percHp + "%]";
         }
 
