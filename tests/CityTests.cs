@@ -5,17 +5,11 @@ using Xunit;
 
 public class CityTests
 {
-    // What the last `show` printed.
-    static string LastShow(string output)
-    {
-        return output.Substring(output.LastIndexOf("> show"));
-    }
-
     [Fact]
     public void CityShowsTheBuildingsOfTheRolesLevelAndQuestTask()
     {
         // Hero: level 5, quest task 1 (rules.txt).
-        string screen = LastShow(GameRun.Play(GameRun.Login("city7") + "show\n"));
+        string screen = GameRun.After(GameRun.Play(GameRun.Login("city7") + "show\n"), "show");
         Assert.Contains("Zone01(Clone)", screen);
         Assert.Contains("cityName: \"Argos Village\"", screen);
         Assert.Contains("questBtn: UIButton enabled", screen);
@@ -36,7 +30,7 @@ public class CityTests
         Assert.Contains("city02: UIRadioBtn enabled on", map);
         Assert.Contains("city03: UIRadioBtn disabled off", map);
         Assert.Contains("error: city03 cannot tap", output);
-        string screen = LastShow(output);
+        string screen = GameRun.After(output, "show");
         Assert.DoesNotContain("WorldMap(Clone)", screen);
         Assert.Contains("Zone01(Clone)", screen);
         Assert.Contains("cityName: \"Argos Village\"", screen);
@@ -49,7 +43,7 @@ public class CityTests
         string output = GameRun.Play(GameRun.Login("keys7") + "tap hotKeySwitch\nwait 1\nshow\ntap hotKeySwitch\nwait 1\nshow\n");
         string shown = output.Substring(output.IndexOf("> show"));
         Assert.Contains("hotKeySwitch: UIStateToggleBtn enabled state 0", shown.Substring(0, shown.LastIndexOf("> show")));
-        Assert.Contains("hotKeySwitch: UIStateToggleBtn enabled state 1", LastShow(output));
+        Assert.Contains("hotKeySwitch: UIStateToggleBtn enabled state 1", GameRun.After(output, "show"));
     }
 
     [Fact]
@@ -62,7 +56,7 @@ public class CityTests
         faq = faq.Substring(0, faq.IndexOf("> tap"));
         Assert.Contains("info: \"Q: How do I get gold?", faq);
         Assert.Equal(faq.IndexOf("100Faq(Clone)"), faq.LastIndexOf("100Faq(Clone)"));
-        string screen = LastShow(output);
+        string screen = GameRun.After(output, "show");
         Assert.DoesNotContain("100Faq(Clone)", screen);
         Assert.Contains("62HelpMainMenu(Clone)", screen);
     }
@@ -71,12 +65,12 @@ public class CityTests
     public void SoundAndMusicSwitchesAreKeptAcrossStarts()
     {
         string data = GameRun.NewDataFolder();
-        string first = LastShow(GameRun.Play(GameRun.Login("sound7") + "tap sysBtn\nwait 1\ntap musicBtn\ntap soundBtn\nshow\n", data));
+        string first = GameRun.After(GameRun.Play(GameRun.Login("sound7") + "tap sysBtn\nwait 1\ntap musicBtn\ntap soundBtn\nshow\n", data), "show");
         Assert.Contains("musicBtn: UIStateToggleBtn enabled state 1", first);
         string saved = File.ReadAllText(Path.Combine(data, "SystemConfiguration.xml"));
         Assert.Contains("isMusicOn=\"0\"", saved);
         Assert.Contains("isSoundOn=\"0\"", saved);
-        string again = LastShow(GameRun.Play(GameRun.Login("sound7") + "tap sysBtn\nwait 1\nshow\n", data));
+        string again = GameRun.After(GameRun.Play(GameRun.Login("sound7") + "tap sysBtn\nwait 1\nshow\n", data), "show");
         Assert.Contains("musicBtn: UIStateToggleBtn enabled state 1", again);
         Assert.Contains("soundBtn: UIStateToggleBtn enabled state 1", again);
     }
@@ -86,9 +80,9 @@ public class CityTests
     {
         // The help menu replaces the system panel; the panel must leave MoveManager's stack with it,
         // so that the next tap of sysBtn opens the panel again.
-        string screen = LastShow(GameRun.Play(GameRun.Login("syshelp7") + "tap exitBtn\nwait 1\ntap sysBtn\nwait 1\n"
+        string screen = GameRun.After(GameRun.Play(GameRun.Login("syshelp7") + "tap exitBtn\nwait 1\ntap sysBtn\nwait 1\n"
             + "tap 24Sys(Clone)/helpBtn\nwait 1\ntap 100Faq(Clone)/helpBtn\nwait 1\ntap 47FullScreenBtn(Clone)\nwait 1\n"
-            + "tap sysBtn\nwait 1\nshow\n"));
+            + "tap sysBtn\nwait 1\nshow\n"), "show");
         Assert.DoesNotContain("62HelpMainMenu(Clone)", screen);
         Assert.Contains("24Sys(Clone)", screen);
     }
@@ -106,7 +100,7 @@ public class CityTests
         Assert.Contains("intro: \"Monsters roam the fields", output);
         Assert.Contains("intro: \"The quest board lists the work that needs doing.", output);
         // The module ends with the reply to the first quest step: the tap catcher is gone.
-        string screen = LastShow(output);
+        string screen = GameRun.After(output, "show");
         Assert.Contains("02QuestMap(Clone)", screen);
         Assert.DoesNotContain("screenBtn", screen);
     }
@@ -120,7 +114,7 @@ public class CityTests
         Assert.Contains("info: \"Double experience every weekend.\"", first);
         string closed = first.Substring(first.IndexOf("> tap exitBtn"), first.LastIndexOf("> show") - first.IndexOf("> tap exitBtn"));
         Assert.DoesNotContain("76Welcome(Clone)", closed);
-        string again = LastShow(output);
+        string again = GameRun.After(output, "show");
         Assert.Contains("76Welcome(Clone)", again);
         Assert.Contains("info: \"The arena season starts on Monday.\"", again);
     }
@@ -128,7 +122,7 @@ public class CityTests
     [Fact]
     public void PlatformCommunityButtonHandsNothingOffOnThisPlatform()
     {
-        string screen = LastShow(GameRun.Play(GameRun.Login("com7") + "tap exitBtn\nwait 1\ntap 91Btn\nwait 1\nshow\n"));
+        string screen = GameRun.After(GameRun.Play(GameRun.Login("com7") + "tap exitBtn\nwait 1\ntap 91Btn\nwait 1\nshow\n"), "show");
         Assert.Contains("91Btn: UIButton enabled", screen);
         Assert.Contains("Zone01(Clone)", screen);
     }
@@ -138,7 +132,7 @@ public class CityTests
     {
         // The stand-in drops a "drop" account's connection once after login; the role has gone up to
         // level 6 meanwhile, which the role data after the relogin shows.
-        string screen = LastShow(GameRun.Play(GameRun.Login("dropcity7") + "wait 2\ntap mapBtn\nwait 1\nshow\n"));
+        string screen = GameRun.After(GameRun.Play(GameRun.Login("dropcity7") + "wait 2\ntap mapBtn\nwait 1\nshow\n"), "show");
         Assert.Contains("level: \"6\"", screen);
         Assert.DoesNotContain("Reconnecting", screen);
         Assert.Contains("WorldMap(Clone)", screen);

@@ -4,21 +4,6 @@ using Xunit;
 
 public class FightTests
 {
-    // Logs in and closes the daily reward and the welcome dialogs.
-    static string Start(string account)
-    {
-        return GameRun.Login(account) + "tap okBtn\nwait 1\ntap exitBtn\nwait 1\n";
-    }
-
-    // What the n-th `show` (from 1) printed.
-    static string Show(string output, int n)
-    {
-        int at = -1;
-        for (int i = 0; i < n; i++) at = output.IndexOf("> show", at + 1);
-        int next = output.IndexOf("> show", at + 1);
-        return next < 0 ? output.Substring(at) : output.Substring(at, next - at);
-    }
-
     // The lines of a list row from its name to the line of its last part.
     static string Row(string screen, string name, string last)
     {
@@ -29,17 +14,17 @@ public class FightTests
     [Fact]
     public void ChallengeListsRivalsWithinFiveLevelsAndAWinTakesATenthOfTheirGold()
     {
-        string output = GameRun.Play(Start("vetfight9a") + "tap challengeBtn\nwait 2\nshow\ntap pkBtn\nwait 2\nshow\n"
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9a") + "tap challengeBtn\nwait 2\nshow\ntap pkBtn\nwait 2\nshow\n"
             + "tap 47FullScreenBtn(Clone)\nwait 2\nshow\n");
-        string list = Show(output, 1);
+        string list = GameRun.Screen(output, 1);
         Assert.Contains("UIScrollList 3 items", list);
         Assert.Contains("name: \"Cassia\"", list);
         Assert.DoesNotContain("Electra", list);   // level 30
-        string fight = Show(output, 2);
+        string fight = GameRun.Screen(output, 2);
         Assert.Contains("title: \"Victory!\"", fight);
         Assert.Contains("otherName: \"Brutus\"", fight);
         Assert.Contains("gold: \"+320\"", fight);
-        string after = Show(output, 3);
+        string after = GameRun.Screen(output, 3);
         Assert.DoesNotContain("03Battle_win", after);
         Assert.Contains("price: \"2880\"", Row(after, "Brutus", "pkBtn"));
         Assert.Contains("pkBtn: UIButton disabled", Row(after, "Brutus", "pkBtn"));
@@ -48,13 +33,13 @@ public class FightTests
     [Fact]
     public void ArenaShowsTheChampionAndTheNewsAndAWinMakesTheHeroChampion()
     {
-        string output = GameRun.Play(Start("vetfight9b") + "tap arenaBtn\nwait 6\nshow\ntap attackBtn\nwait 2\nshow\n");
-        string arena = Show(output, 1);
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9b") + "tap arenaBtn\nwait 6\nshow\ntap attackBtn\nwait 2\nshow\n");
+        string arena = GameRun.Screen(output, 1);
         Assert.Contains("levelRange: \"11~20\"", arena);
         Assert.Contains("winnerName: \"Gaius\"", arena);
         Assert.Contains("arenaInfo: \"Victory! Gaius is now champion of Corinth arena. Reward: 3000\"", arena);
         Assert.Contains("attackBtn: UIButton enabled", arena);
-        string won = Show(output, 2);
+        string won = GameRun.Screen(output, 2);
         Assert.Contains("title: \"You are the new champion!\"", won);
         Assert.Contains("gold: \"+3000\"", won);
         Assert.Contains("winnerName: \"Hero\"", won);
@@ -64,13 +49,13 @@ public class FightTests
     [Fact]
     public void BountyBoardHuntsAWantedPlayerWhoThenLeavesTheList()
     {
-        string output = GameRun.Play(Start("vetfight9c") + "tap wantedBtn\nwait 2\nshow\ntap wantedBtn\nwait 2\nshow\n");
-        string board = Show(output, 1);
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9c") + "tap wantedBtn\nwait 2\nshow\ntap wantedBtn\nwait 2\nshow\n");
+        string board = GameRun.Screen(output, 1);
         Assert.Contains("UIScrollList 4 items", board);
         Assert.Contains("wantedBtn: UIButton disabled", Row(board, "Hero", "wantedBtn"));     // the hero himself
         Assert.Contains("wantedBtn: UIButton disabled", Row(board, "Darius", "wantedBtn"));   // posted by the hero
         Assert.Contains("wantedBtn: UIButton enabled", Row(board, "Felix", "wantedBtn"));
-        string hunted = Show(output, 2);
+        string hunted = GameRun.Screen(output, 2);
         Assert.Contains("title: \"Bounty claimed!\"", hunted);
         Assert.Contains("gold: \"+1500\"", hunted);
         Assert.Contains("UIScrollList 3 items", hunted);
@@ -80,19 +65,19 @@ public class FightTests
     [Fact]
     public void LeaderboardsPageBackAndForthAndFindTheRolesPage()
     {
-        string output = GameRun.Play(Start("vetfight9d") + "tap rankBtn\nwait 2\nshow\ntap btn\nwait 2\ntap btn\nwait 2\n"
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9d") + "tap rankBtn\nwait 2\nshow\ntap btn\nwait 2\ntap btn\nwait 2\n"
             + "tap myRankBtn\nwait 2\nshow\ntap wantedTab\nwait 2\nshow\n");
-        string first = Show(output, 1);
+        string first = GameRun.Screen(output, 1);
         Assert.Contains("levelTab: UIRadioBtn enabled on", first);
         Assert.Contains("text: \"Next\"", first);
         Assert.DoesNotContain("Previous", first);
         Assert.Contains("exp: \"20168\"", Row(first, "Electra", "exp"));   // levels 1-29 and 100
-        string mine = Show(output, 2);
+        string mine = GameRun.Screen(output, 2);
         Assert.Contains("rank: \"6\"", mine);
         Assert.Contains("exp: \"4300\"", Row(mine, "Hero", "exp"));        // levels 1-16 and 300
         Assert.Contains("text: \"Previous\"", mine);
         Assert.DoesNotContain("Next", mine);
-        string wanted = Show(output, 3);
+        string wanted = GameRun.Screen(output, 3);
         Assert.Contains("wantedTab: UIRadioBtn enabled on", wanted);
         Assert.Contains("wantedCount: \"7\"", Row(wanted, "Felix", "wantedCount"));
     }
@@ -100,8 +85,8 @@ public class FightTests
     [Fact]
     public void ProfileShowsThePlayerBesideTheHero()
     {
-        string output = GameRun.Play(Start("vetfight9e") + "tap wantedBtn\nwait 2\ntap playerBtn\nwait 2\nshow\n");
-        string profile = Show(output, 1);
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9e") + "tap wantedBtn\nwait 2\ntap playerBtn\nwait 2\nshow\n");
+        string profile = GameRun.Screen(output, 1);
         Assert.Contains("playerShowName: \"Felix\"", profile);
         Assert.Contains("playerShowRace: \"Athenian\"", profile);
         Assert.Contains("playerAttack: \"90\"", profile);
@@ -115,12 +100,12 @@ public class FightTests
     [Fact]
     public void AttackFromAProfileShowsTheFightAndStartsTheCooldown()
     {
-        string output = GameRun.Play(Start("vetfight9f") + "tap challengeBtn\nwait 2\ntap playerBtn\nwait 2\ntap attackBtn\nwait 2\nshow\n"
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9f") + "tap challengeBtn\nwait 2\ntap playerBtn\nwait 2\ntap attackBtn\nwait 2\nshow\n"
             + "tap 47FullScreenBtn(Clone)\nwait 2\nshow\n");
-        string fight = Show(output, 1);
+        string fight = GameRun.Screen(output, 1);
         Assert.Contains("title: \"Victory!\"", fight);
         Assert.Contains("otherHPLost: \"-18\"", fight);
-        string after = Show(output, 2);
+        string after = GameRun.Screen(output, 2);
         Assert.Contains("playerShowGold: \"2880\"", after);
         Assert.Contains("attackBtn: UIButton disabled", after);
     }
@@ -128,15 +113,15 @@ public class FightTests
     [Fact]
     public void BountyGoesForTheShownPriceAndTooManyOpenTheTicketBounty()
     {
-        string output = GameRun.Play(Start("vetfight9g") + "tap challengeBtn\nwait 2\ntap playerBtn\nwait 2\ntap wantBtn\nwait 1\nshow\n"
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9g") + "tap challengeBtn\nwait 2\ntap playerBtn\nwait 2\ntap wantBtn\nwait 1\nshow\n"
             + "tap okBtn\nwait 2\nshow\ntap 47FullScreenBtn(Clone)\ntap wantBtn\nwait 1\nslide goldSlideBar 0.5\nshow\ntap okBtn\nwait 2\nshow\n");
-        string dialog = Show(output, 1);
+        string dialog = GameRun.Screen(output, 1);
         Assert.Contains("wantedPrice: \"3600\"", dialog);   // level 18
         Assert.Contains("wantedTimes: \"0/3\"", dialog);
         // OK without moving the slider posts the shown price (a bounty of 0 is refused).
-        Assert.Contains("WANTED! The bounty is posted.", Show(output, 2));
-        Assert.Contains("wantedPrice: \"4300\"", Show(output, 3));   // halfway to all 5000 gold
-        string ticket = Show(output, 4);
+        Assert.Contains("WANTED! The bounty is posted.", GameRun.Screen(output, 2));
+        Assert.Contains("wantedPrice: \"4300\"", GameRun.Screen(output, 3));   // halfway to all 5000 gold
+        string ticket = GameRun.Screen(output, 4);
         Assert.Contains("68Wanted(Clone)", ticket);
         Assert.Contains("tipInfo: \"You have posted too many bounties today.\"", ticket);
     }
@@ -145,15 +130,15 @@ public class FightTests
     public void RefreshedRivalsAllShowAndALostFightLeavesTooLittleHp()
     {
         // Brutus's info is cached from the first list and comes back before Felix's.
-        string output = GameRun.Play(Start("vetfight9h") + "tap challengeBtn\nwait 2\ntap refreshBtn\nwait 2\nshow\ntap pkBtn\nwait 2\nshow\n"
+        string output = GameRun.Play(GameRun.LoginClosingPopups("vetfight9h") + "tap challengeBtn\nwait 2\ntap refreshBtn\nwait 2\nshow\ntap pkBtn\nwait 2\nshow\n"
             + "tap 47FullScreenBtn(Clone)\nwait 1\ntap refreshBtn\nwait 2\ntap pkBtn\nwait 2\nshow\n");
-        string list = Show(output, 1);
+        string list = GameRun.Screen(output, 1);
         Assert.Contains("UIScrollList 2 items", list);
         Assert.Contains("name: \"Felix\"", list);
-        string lost = Show(output, 2);
+        string lost = GameRun.Screen(output, 2);
         Assert.Contains("title: \"Defeat\"", lost);
         Assert.Contains("gold: \"-100\"", lost);
-        string tired = Show(output, 3);
+        string tired = GameRun.Screen(output, 3);
         Assert.Contains("86RecoveryEP(Clone)", tired);
         Assert.Contains("title: \"Restore HP\"", tired);
         Assert.DoesNotContain("Battle_", tired);

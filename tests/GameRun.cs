@@ -36,6 +36,27 @@ public static class GameRun
         return "wait 2\ntap startBtn\ntype account " + account + "\ntype password secret\ntap 91LoginBtn\nwait 4\n";
     }
 
+    /// <summary>Logs in and closes the daily reward and the welcome billboard that open at login.</summary>
+    public static string LoginClosingPopups(string account)
+    {
+        return Login(account) + "tap okBtn\nwait 1\ntap exitBtn\nwait 1\n";
+    }
+
+    /// <summary>The screen printed by the n-th show (from 1) of a run's output.</summary>
+    public static string Screen(string output, int n)
+    {
+        int at = -1;
+        for (int i = 0; i < n; i++) at = output.IndexOf("> show", at + 1);
+        int end = output.IndexOf("\n> ", at + 6);
+        return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
+    }
+
+    /// <summary>The output from the last run of the command on.</summary>
+    public static string After(string output, string command)
+    {
+        return output.Substring(output.LastIndexOf("> " + command));
+    }
+
     /// <summary>A new, empty folder for the game's save files.</summary>
     public static string NewDataFolder()
     {

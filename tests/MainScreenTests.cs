@@ -4,16 +4,10 @@ using Xunit;
 
 public class MainScreenTests
 {
-    // Logs in, closes the daily reward and the welcome billboard.
-    static string Vet(string account)
-    {
-        return GameRun.Login(account) + "tap okBtn\nwait 1\ntap exitBtn\nwait 1\n";
-    }
-
     [Fact]
     public void HudShowsTheRoleTimersRatesCityHostHotKeysAndTickers()
     {
-        string o = GameRun.Play(Vet("vetHud") + "wait 2\nshow\n");
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetHud") + "wait 2\nshow\n");
         Assert.Contains("level: \"17\"", o);
         Assert.Contains("exp: \"300/692\"", o);
         Assert.Contains("leizhu: \"Champion\"", o);      // arena 2, of this city: Gaius
@@ -31,7 +25,7 @@ public class MainScreenTests
     [Fact]
     public void RecoverHpWithAPotionAndEpForGems()
     {
-        string o = GameRun.Play(Vet("vetRecover") + "tap hpBtn\nwait 1\ntap itemBtn02\ntap itemBtn00\nwait 2\n"
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetRecover") + "tap hpBtn\nwait 1\ntap itemBtn02\ntap itemBtn00\nwait 2\n"
             + "tap epBtn\nwait 1\nshow\ntap freeOk\nwait 1\ntap okBtn\nwait 2\nshow\n");
         Assert.Contains("freeRecoverInfo: \"Refills used today: 4\"", o);
         Assert.Contains("freeTip: \"Refill energy for 15 gems\"", o);
@@ -45,7 +39,7 @@ public class MainScreenTests
     [Fact]
     public void BuyGoldPricesTheNextPurchase()
     {
-        string o = GameRun.Play(Vet("vetGold") + "tap goldBtn\nwait 1\ntap buyBtn\nwait 1\ntap okBtn\nwait 2\n"
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetGold") + "tap goldBtn\nwait 1\ntap buyBtn\nwait 1\ntap okBtn\nwait 2\n"
             + "tap goldBtn\nwait 1\nshow\n");
         Assert.Contains("info: \"1800 gold for 4 gems\"", o);
         Assert.Contains("todayTimes: \"1/5\"", o);
@@ -57,7 +51,7 @@ public class MainScreenTests
     public void BuyAnAttributePointFromTheBag()
     {
         // Row 6 of the bag is item 18004, the attribute point.
-        string o = GameRun.Play(Vet("vetProperty") + "tap itemBtn\nwait 2\ntap 6\nwait 1\nshow\ntap buyBtn\nwait 2\nshow\n");
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetProperty") + "tap itemBtn\nwait 2\ntap 6\nwait 1\nshow\ntap buyBtn\nwait 2\nshow\n");
         Assert.Contains("info: \"Buy 1 attribute point(s) for 5 gems\"", o);
         Assert.Contains("content: \"Attribute point bought!\"", o);
         Assert.Contains("gem: \"95\"", o);
@@ -66,7 +60,7 @@ public class MainScreenTests
     [Fact]
     public void StatusSheetShowsStatsBonusesOwnerAndOpensTheOwnersProfile()
     {
-        string o = GameRun.Play(Vet("vetStatus") + "tap iconBtn\nwait 2\ntap statusHelp\nwait 1\nshow\ntap ownerBtn\nwait 2\nshow\n");
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetStatus") + "tap iconBtn\nwait 2\ntap statusHelp\nwait 1\nshow\ntap ownerBtn\nwait 2\nshow\n");
         Assert.Contains("uId: \"1001\"", o);
         Assert.Contains("allAP: \"208\"", o);
         Assert.Contains("attackBonusToOther: \"15\"", o);
@@ -81,7 +75,7 @@ public class MainScreenTests
     [Fact]
     public void SpendPointsUpdatesTheSheetAndTheHud()
     {
-        string o = GameRun.Play(Vet("vetPoints") + "tap iconBtn\nwait 2\ntap serPoint\nwait 1\n"
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetPoints") + "tap iconBtn\nwait 2\ntap serPoint\nwait 1\n"
             + "tap addMaxHP\ntap addMaxHP\ntap addForce\ntap addMaxEP\ntap okBtn\nwait 2\nshow\n");
         Assert.Contains("error: addMaxEP cannot tap", o);
         Assert.Contains("HP: \"102\"", o);
@@ -94,7 +88,7 @@ public class MainScreenTests
     public void ChangeAvatarHandsOffToThePlatformScreen()
     {
         // On this platform (91 Android) the portrait is changed on the platform's own screen.
-        string o = GameRun.Play(Vet("vetAvatar") + "tap iconBtn\nwait 2\ntap icon\nwait 2\nshow\n");
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetAvatar") + "tap iconBtn\nwait 2\ntap icon\nwait 2\nshow\n");
         Assert.Contains("14RoleStatus(Clone)", o);
         Assert.DoesNotContain("69Head", o);
     }
@@ -102,7 +96,7 @@ public class MainScreenTests
     [Fact]
     public void OnlineExpGiftCountsDownAndGivesExp()
     {
-        string o = GameRun.Play(Vet("vetGift") + "wait 2\nshow\ntap giftBtn\nwait 2\ntap giftBtn\nshow\n");
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetGift") + "wait 2\nshow\ntap giftBtn\nwait 2\ntap giftBtn\nshow\n");
         Assert.Contains("giftInfo: \"Free experience is ready!\"", o);
         string after = o.Substring(o.LastIndexOf("> show"));
         Assert.Contains("expGot: \"450\"", after);
@@ -114,7 +108,7 @@ public class MainScreenTests
     [Fact]
     public void LevelUpShowsRewardsAndTheNewSkillValues()
     {
-        string o = GameRun.Play(Vet("vetLevel") + "wait 2\ntap giftBtn\nwait 2\nshow\n"
+        string o = GameRun.Play(GameRun.LoginClosingPopups("vetLevel") + "wait 2\ntap giftBtn\nwait 2\nshow\n"
             + "tap 47FullScreenBtn(Clone)\nwait 1\ntap 47FullScreenBtn(Clone)\nwait 1\ntap iconBtn\nwait 2\nshow\n");
         Assert.Contains("levelNum: \"18\"", o);
         Assert.Contains("levelUpInfo: \"You grow stronger.", o);

@@ -9,14 +9,6 @@ public class SlotForgeTests
     const string Forge = "tap exitBtn\ntap shopBtn\nwait 1\ntap 1\nwait 1\ntap thirdSellBtn\nwait 1\n";
     const string Hire = "tap exitBtn\ntap hireBtn\nwait 1\n";
 
-    // What the n-th `show` printed (counting from 1).
-    static string Show(string output, int n)
-    {
-        int at = -1;
-        for (int i = 0; i < n; i++) at = output.IndexOf("> show", at + 1);
-        int end = output.IndexOf("> ", at + 6);
-        return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
-    }
 
     [Fact]
     public void SlotMachineSpinsToAMonsterFightAPrizeAndACooldownSkippedForGems()
@@ -26,15 +18,15 @@ public class SlotForgeTests
             + "tap pullBtn\nwait 4\nshow\ntap 47FullScreenBtn(Clone)\ntap pullBtn\nwait 4\ntap 102SlotMachines_03(Clone)/okBtn\n"
             + "tap pullBtn\nwait 4\ntap pullBtn\ntap accelerateBtn\nwait 1\ntap 103SlotMachines_04(Clone)/okBtn\nwait 1\n"
             + "tap 00ModalDialog(Clone)/okBtn\nwait 2\nshow\n");
-        Assert.Contains("titleInfo: \"Harpy blocks your way. Defeat it to win a prize!\"", Show(output, 1));
-        Assert.Contains("leftTimes: \"2\"", Show(output, 1));
-        string fight = Show(output, 2);
+        Assert.Contains("titleInfo: \"Harpy blocks your way. Defeat it to win a prize!\"", GameRun.Screen(output, 1));
+        Assert.Contains("leftTimes: \"2\"", GameRun.Screen(output, 1));
+        string fight = GameRun.Screen(output, 2);
         Assert.Contains("55SlotMachines_Battle_win(Clone)", fight);
         Assert.Contains("otherName: \"Harpy\"", fight);
         Assert.Contains("selfHPLost: \"-12\"", fight);
-        Assert.Contains("itemName: \"Small Healing Potion\"", Show(output, 3));
+        Assert.Contains("itemName: \"Small Healing Potion\"", GameRun.Screen(output, 3));
         Assert.Contains("error: pullBtn cannot tap", output);           // no spins left
-        string after = Show(output, 4);
+        string after = GameRun.Screen(output, 4);
         Assert.Contains("leftTimes: \"3\"", after);
         Assert.Contains("gem: \"95\"", after);
     }
@@ -47,13 +39,13 @@ public class SlotForgeTests
         string output = GameRun.Play(GameRun.Login("smith2") + Slots + "tap highTab\nwait 1\ntap times\ntap times\nwait 1\nshow\n"
             + "tap 00ModalDialog(Clone)/okBtn\nwait 1\ntap normalTab\ntap highTab\nwait 1\ntap otherPull\nwait 4\nshow\n"
             + "tap 102SlotMachines_03(Clone)/okBtn\nwait 3\nshow\n");
-        string capped = Show(output, 1);
+        string capped = GameRun.Screen(output, 1);
         Assert.Contains("title: \"Highest stakes\"", capped);
         Assert.Contains("bet: \"2000\"", capped);
-        string spun = Show(output, 2);
+        string spun = GameRun.Screen(output, 2);
         Assert.Contains("bet: \"1000\"", spun);
         Assert.Contains("monsterName: \"Elite Harpy\"", spun);
-        Assert.Contains("otherName: \"Harpy\"", Show(output, 3));
+        Assert.Contains("otherName: \"Harpy\"", GameRun.Screen(output, 3));
     }
 
     [Fact]
@@ -61,18 +53,18 @@ public class SlotForgeTests
     {
         string output = GameRun.Play(GameRun.Login("smith3") + Forge + "show\ntap slotBtn03\nwait 1\ntap speedUpBtn\nwait 1\n"
             + "tap slotBtn01\nwait 1\ntap slotBtn02\nwait 1\nshow\ntap exitBtn\nwait 1\ntap slotBtn00\nwait 1\ntap produce1\nwait 1\nshow\n");
-        string start = Show(output, 1);
+        string start = GameRun.Screen(output, 1);
         Assert.Contains("forgingLevel: \"1~10\"", start);
         Assert.Contains("slotStateText01: \"Done! Tap to collect\"", start);
         Assert.Contains("slotStateText02: \"Tap to unlock\"", start);
         Assert.Contains("leftTime: \"01:39:", start);
-        string unlock = Show(output, 2);
+        string unlock = GameRun.Screen(output, 2);
         Assert.Contains("notEnough: \"Not enough gems\"", unlock);
         Assert.Contains("unlockBtn: UIButton disabled", unlock);
         Assert.Contains("slotStateText01: \"Idle\"", unlock);
         Assert.Contains("slotStateText03: \"Done! Tap to collect\"", unlock);
         Assert.Contains("gem: \"0\"", unlock);
-        string forged = Show(output, 3);
+        string forged = GameRun.Screen(output, 3);
         Assert.Contains("slotStateText00: \"Forging...\"", forged);
         Assert.Contains("equipName: \"Bronze Shield\"", forged);
         Assert.Contains("gold: \"4250\"", forged);
@@ -84,11 +76,11 @@ public class SlotForgeTests
         string output = GameRun.Play(GameRun.Login("smith4") + Forge + "tap combineTab\nwait 1\ntap combinBtn\ntap initialEquipBtn\nwait 1\n"
             + "tap 03Equip(Clone)\nwait 1\ntap combinGemBtn\nwait 1\ntap 63Synthesis(Clone)/okBtn\nwait 1\nshow\ntap combinBtn\nwait 1\nshow\n");
         Assert.Contains("error: combinBtn cannot tap", output);         // nothing chosen yet
-        string chosen = Show(output, 1);
+        string chosen = GameRun.Screen(output, 1);
         Assert.Contains("finalEquipName: \"Bronze Sword\"", chosen);
         Assert.Contains("combinGemName: \"White Luck Stone\"", chosen);
         Assert.Contains("equipOwnNum: \"6\"", chosen);
-        string fused = Show(output, 2);
+        string fused = GameRun.Screen(output, 2);
         Assert.Contains("title: \"Fusion succeeded!\"", fused);
         Assert.Contains("equipOwnNum: \"1\"", fused);
         Assert.Contains("combinBtn: UIButton disabled", fused);
@@ -99,11 +91,11 @@ public class SlotForgeTests
     {
         string output = GameRun.Play(GameRun.Login("smith5") + Hire + "tap hireMorebtn\nwait 1\nshow\ntap 4/hireBtn\nwait 1\n"
             + "tap reloadBtn\nwait 1\nshow\n");
-        string list = Show(output, 1);
+        string list = GameRun.Screen(output, 1);
         Assert.Contains("hireMore: UIScrollList 4 items", list);
         Assert.Contains("name: \"Helen\"", list);
         Assert.DoesNotContain("name: \"Cassandra\"", list);
-        string hired = Show(output, 2);
+        string hired = GameRun.Screen(output, 2);
         Assert.Contains("hireNum: \"4/5\"", hired);
         Assert.Contains("APAdd: \"78\"", hired);
         Assert.Contains("gold: \"3200\"", hired);
@@ -118,8 +110,8 @@ public class SlotForgeTests
             + "tap minPriceBtn\ntap clearBtn\ntap btn6\ntap btn0\ntap btn00\ntap okBtn\nwait 1\nshow\n"
             + "tap 00ModalDialog(Clone)/okBtn\nwait 1\ntap clearBtn\ntap btn3\ntap btn0\ntap btn00\n"
             + "tap 12Calculator(Clone)/okBtn\nwait 1\nshow\n");
-        Assert.Contains("info: \"The lowest price cannot be higher than the highest price.\"", Show(output, 1));
-        string found = Show(output, 2);
+        Assert.Contains("info: \"The lowest price cannot be higher than the highest price.\"", GameRun.Screen(output, 1));
+        string found = GameRun.Screen(output, 2);
         Assert.DoesNotContain("12Calculator", found);
         Assert.Contains("hireMore: UIScrollList 2 items", found);
         Assert.Contains("name: \"Achilles\"", found);
@@ -130,11 +122,11 @@ public class SlotForgeTests
     {
         string output = GameRun.Play(GameRun.Login("smith7") + Hire + "show\ntap 2/dropBtn\nwait 1\ntap cancelBtn\nwait 1\nshow\n"
             + "tap 2/dropBtn\nwait 1\ntap 00ModalDialog(Clone)/okBtn\nwait 1\nshow\n");
-        string mine = Show(output, 1);
+        string mine = GameRun.Screen(output, 1);
         Assert.Contains("hireNum: \"3/5\"", mine);
         Assert.Contains("name: \"Nestor\"", mine);
-        Assert.Contains("name: \"Nestor\"", Show(output, 2));
-        string after = Show(output, 3);
+        Assert.Contains("name: \"Nestor\"", GameRun.Screen(output, 2));
+        string after = GameRun.Screen(output, 3);
         Assert.Contains("hireNum: \"2/5\"", after);
         Assert.DoesNotContain("name: \"Nestor\"", after);
         Assert.Contains("name: \"Cassandra\"", after);
@@ -146,11 +138,11 @@ public class SlotForgeTests
         string output = GameRun.Play(GameRun.Login("smith8") + Hire + "tap addBtn\nwait 1\nshow\ntap buyBtn\nwait 1\n"
             + "tap addBtn\nwait 1\nshow\ntap buyBtn\nwait 1\n"
             + "tap addBtn\nwait 1\ntap buyBtn\nwait 1\ntap addBtn\nwait 1\nshow\n");
-        Assert.Contains("info: \"Add 1 mercenary slot(s) for 10 gems?\"", Show(output, 1));
-        string second = Show(output, 2);
+        Assert.Contains("info: \"Add 1 mercenary slot(s) for 10 gems?\"", GameRun.Screen(output, 1));
+        string second = GameRun.Screen(output, 2);
         Assert.Contains("hireNum: \"3/6\"", second);
         Assert.Contains("info: \"Add 1 mercenary slot(s) for 20 gems?\"", second);
-        string few = Show(output, 3);
+        string few = GameRun.Screen(output, 3);
         Assert.Contains("hireNum: \"3/8\"", few);
         Assert.Contains("info: \"Add 1 mercenary slot(s) for 50 gems?\"", few);
         Assert.Contains("notEnough: \"Not enough gems\"", few);
@@ -164,11 +156,11 @@ public class SlotForgeTests
         // she cannot be hired; Hector can, and leaves both lists.
         string output = GameRun.Play(GameRun.Login("smith9") + Hire + "tap hireMorebtn\nwait 1\ntap 4/playerBtn\nwait 2\n"
             + "tap playerMercsBtn\nwait 2\nshow\ntap otherMercs/8/hireBtn\nwait 1\nshow\n");
-        string theirs = Show(output, 1);
+        string theirs = GameRun.Screen(output, 1);
         Assert.Contains("otherMercsTitle: \"Helen's mercenaries\"", theirs);
         Assert.Contains("name: \"Ariadne\"", theirs);
         Assert.Matches("name: \"Ariadne\"[^>]*hireBtn: UIButton disabled", theirs);
-        string hired = Show(output, 2);
+        string hired = GameRun.Screen(output, 2);
         Assert.Contains("otherMercs: UIScrollList 2 items", hired);
         Assert.Contains("hireMore: UIScrollList 3 items", hired);
         Assert.Contains("hireNum: \"4/5\"", hired);
@@ -179,10 +171,10 @@ public class SlotForgeTests
     {
         string output = GameRun.Play(GameRun.Login("smith10") + Hire + "tap hireMorebtn\nwait 1\ntap 4/playerBtn\nwait 2\n"
             + "tap actions/hireBtn\nwait 1\nshow\ntap actions/hireBtn\nwait 1\ntap 00ModalDialog(Clone)/okBtn\nwait 1\nshow\n");
-        string hired = Show(output, 1);
+        string hired = GameRun.Screen(output, 1);
         Assert.Contains("hireBtnText: \"Dismiss\"", hired);
         Assert.Contains("hireNum: \"4/5\"", hired);
-        string dismissed = Show(output, 2);
+        string dismissed = GameRun.Screen(output, 2);
         Assert.Contains("hireBtnText: \"Hire\"", dismissed);
         Assert.Contains("hireNum: \"3/5\"", dismissed);
     }

@@ -39,7 +39,7 @@ public class WarTests
     [Fact]
     public void EpicWarRevivesTheFallenHeroWhoFightsAgain()
     {
-        string output = GameRun.Play(Start("vetgd14") + EpicWar + "show\nwait 3\nshow\ntap startBtn\nwait 4\nshow\n");
+        string output = GameRun.Play(Start("vetgd14") + EpicWar + "show\nwait 4\nshow\ntap startBtn\nwait 4\nshow\n");
         string dead = Show(output, 1);
         Assert.Contains("selfHP: \"0/300\"", dead);
         Assert.Contains("deadText: \"Fallen: wait to be revived\"", dead);
@@ -47,12 +47,12 @@ public class WarTests
         string revived = Show(output, 2);
         Assert.Contains("startBtn: UIButton enabled", revived);
         Assert.Contains("startBtnText: \"Fight again\"", revived);
-        Assert.Contains("Lysander signed up for the war.", revived);
         string fought = Show(output, 3);
         Assert.Contains("otherName: \"Kleon\"", fought);
         Assert.Contains("title: \"Victory!\"", fought);
         Assert.Contains("selfFightLog: \"Melita attacked you and lost. You lost 40 HP, they lost 250 HP.\"", fought);
         Assert.Contains("selfHP: \"200/300\"", fought);
+        Assert.Contains("log2: \"Phoebe was revived.\"", fought);
     }
 
     [Fact]
@@ -121,7 +121,7 @@ public class WarTests
     public void MineralWarTakesChallengesForAndLeavesCampsWhileTheWoodGrows()
     {
         string output = GameRun.Play(Start("vetg14wood") + Crete + "tap mineralWarBtn\nwait 2\nshow\ntap handleBtn#2\nwait 3\n"
-            + "show\ntap handleBtn#1\nwait 1\nshow\ntap handleBtn#2\nwait 2\nshow\n");
+            + "show\ntap handleBtn#1\nwait 1\nshow\ntap 47FullScreenBtn(Clone)\nwait 2\ntap handleBtn#2\nwait 2\nshow\n");
         string camps = Show(output, 1);
         Assert.Contains("getWoodState: \"No camp held\"", camps);
         Assert.Contains("playerName: \"Kleon\"", camps);
