@@ -67,7 +67,7 @@ public class MainScreenTests
         Assert.Contains("myOwner: \"Ajax\"", o);
         Assert.Contains("ownerLV: \"21\"", o);
         Assert.Contains("guildName: \"No guild\"", o);
-        Assert.Contains("todayHonor: \"20/1000\"", o);
+        Assert.Contains("todayHonor: \"20/500\"", o);   // not the Crete owner (the Thebans are)
         Assert.Contains("intro: \"Your profile shows", o);
         Assert.Contains("06RoleCompare(Clone)", o.Substring(o.LastIndexOf("> show")));
     }
