@@ -20,6 +20,7 @@ using System.Threading;
 public class GameServer
 {
     const int BUF = 81920;
+    const int LatencyMs = 100;
 
     public static int HttpPort, TcpPort;
     static string configDir, storeDir, dir = AppContext.BaseDirectory;
@@ -231,8 +232,19 @@ public class GameServer
         byte[] header = new byte[4];
         try
         {
-            while (!c.close && Read(c.stream, header, 4))
+            while (!c.close)
             {
+                // A request that was not already waiting is answered a network's delay later, as a
+                // remote server would: the game reads no reply in the frame of the tap that asked.
+                bool waited = !c.stream.DataAvailable;
+                if (!Read(c.stream, header, 4))
+                {
+                    break;
+                }
+                if (waited)
+                {
+                    Thread.Sleep(LatencyMs);
+                }
                 int id = header[0] << 8 | header[1];
                 int len = (header[2] << 8 | header[3]) - 4;
                 byte[] body = new byte[BUF];
