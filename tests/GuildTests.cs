@@ -10,7 +10,7 @@ public class GuildTests
     // screen shown ("show"), the last one last.
     static string[] Guild(string account, string commands)
     {
-        string shown = GameRun.Play(GameRun.Login(account) + "tap okBtn\ntap exitBtn\nwait 1\ntap guildBtn\nwait 2\n" + commands + "show\n");
+        string shown = GameRun.Play(GameRun.LoginClosingPopups(account) + "tap guildBtn\nwait 2\n" + commands + "show\n");
         string[] screens = shown.Split(new string[] { "> show" }, StringSplitOptions.None);
         string[] after = new string[screens.Length - 1];
         Array.Copy(screens, 1, after, 0, after.Length);

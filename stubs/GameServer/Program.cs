@@ -163,8 +163,9 @@ public class GameServer
                     string api = System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body))["api"] ?? "";
                     Store("feedback", (++feedbacks) + ".txt", Encoding.UTF8.GetBytes(api));
                     JsonElement root = api.StartsWith("{") ? JsonDocument.Parse(api).RootElement : new JsonElement();
-                    string method = root.ValueKind == JsonValueKind.Object ? root.GetProperty("method").GetString() : "";
-                    string mid = root.ValueKind == JsonValueKind.Object ? root.GetProperty("mid").GetString() : "";
+                    bool isCall = root.ValueKind == JsonValueKind.Object;
+                    string method = isCall ? root.GetProperty("method").GetString() : "";
+                    string mid = isCall ? root.GetProperty("mid").GetString() : "";
                     if (method == "Feedback.sendFeedback")
                     {
                         reports.Add(new string[] { mid, root.GetProperty("param").GetProperty("title").GetString(), root.GetProperty("time").GetString(), "0" });
