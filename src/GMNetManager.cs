@@ -3898,6 +3898,23 @@ public class GMNetManager : INetManager {
             return;
         }
 
+        // Both machines send the same fight request: the reply goes to the one whose tab is open, and
+        // its status is looked up in that machine's table.
+        HighSlotMachine highSlotMachine = HighSlotMachine.Instance() as HighSlotMachine;
+        if (highSlotMachine && highSlotMachine.ContainerObj.active) {
+            highSlotMachine.OnRecvHighGamblingFightAck();
+
+            SHighGamblingTemplate highGamblingData = ConfigInstance.Instance().GetHighGamblingById(data.dwStatus);
+            if (highGamblingData == null || highGamblingData.resultType != 1) {
+                Utility.DebugStr("Wrong status or result type: " + data.dwStatus);
+                return;
+            }
+
+            SGamblingIconTemplate highMonsterData = ConfigInstance.Instance().GetGamblingIconById(highGamblingData.icon1);
+            BattleModule.Instance().OnBattleResult(highMonsterData.monsterOrItemId, data.byWin, data, EN_FightType.Fight_Gambling_Monster, 0);
+            return;
+        }
+
         if (SlotMachine.Instance() as SlotMachine) {
             (SlotMachine.Instance() as SlotMachine).OnRecvGamblingFightAck();
         }

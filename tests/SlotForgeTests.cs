@@ -25,6 +25,7 @@ public class SlotForgeTests
         Assert.Contains("otherName: \"Harpy\"", fight);
         Assert.Contains("selfHPLost: \"-12\"", fight);
         Assert.Contains("itemName: \"Small Healing Potion\"", GameRun.Screen(output, 3));
+        Assert.DoesNotContain("55SlotMachines_Battle_win", GameRun.Screen(output, 3));   // the tap closed the fight
         Assert.Contains("error: pullBtn cannot tap", output);           // no spins left
         string after = GameRun.Screen(output, 4);
         Assert.Contains("leftTimes: \"3\"", after);
@@ -35,7 +36,8 @@ public class SlotForgeTests
     public void AdvancedSlotMachineCapsTheMultiplierResetsItAndFightsItsMonster()
     {
         // x2 then a second press (the cap is 2); leaving the tab and coming back puts the bet and the
-        // multiplier back to 1, so the spin is an x1 one: the elite monster, fought through OK.
+        // multiplier back to 1, so the spin is an x1 one: the elite monster, fought through OK and
+        // looked up in the advanced table (its status 3 is no monster in the normal one).
         string output = GameRun.Play(GameRun.Login("smith2") + Slots + "tap highTab\nwait 1\ntap times\ntap times\nwait 1\nshow\n"
             + "tap 00ModalDialog(Clone)/okBtn\nwait 1\ntap normalTab\ntap highTab\nwait 1\ntap otherPull\nwait 4\nshow\n"
             + "tap 102SlotMachines_03(Clone)/okBtn\nwait 3\nshow\n");
