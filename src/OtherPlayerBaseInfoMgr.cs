@@ -29,10 +29,32 @@ public class OtherPlayerBaseInfoMgr
     }
 
     /// <summary>
-    /// The cached info, or null; sends nothing.
+    /// The cached info, or null; sends nothing. Ids below Consts.MAX_FAKE_ROLEID are the game's own
+    /// roles (fakerole.txt): their info is built from the template, which the server does not know.
     /// </summary>
     public SPlayerBaseInfo GetPlayerBaseInfo(uint roleId)
     {
+        if (roleId < Consts.MAX_FAKE_ROLEID && !infos.Contains(roleId))
+        {
+            QuadeNo.SFakeRoleTemplate fakeRole = ConfigInstance.Instance().GetFakeRoleTemplate(roleId);
+            if (fakeRole != null)
+            {
+                SPlayerBaseInfo info = new SPlayerBaseInfo();
+                info.stInfo = new PlayerDisBaseInfo();
+                info.stInfo.dwRoleId = roleId;
+                info.stInfo.szName = Utility.StringToBytes(fakeRole.strName);
+                info.stInfo.szImage = Utility.StringToBytes(fakeRole.strURL);
+                info.stInfo.byGender = fakeRole.byGender;
+                info.stInfo.byRace = fakeRole.byRace;
+                info.stInfo.wLevel = fakeRole.wLevel;
+                info.dwAP = fakeRole.dwAttack;
+                info.dwDP = fakeRole.dwDefence;
+                // The table's one sum of money is both the gold a challenge shows and the hire price.
+                info.qwGold = fakeRole.qwGold;
+                info.qwPrice = fakeRole.qwGold;
+                infos[roleId] = info;
+            }
+        }
         return infos[roleId] as SPlayerBaseInfo;
     }
 

@@ -106,6 +106,39 @@ public class CityTests
     }
 
     [Fact]
+    public void NewRoleFightsTheTutorialsOwnRivalInTheSecondModule()
+    {
+        // Quest task 2 opens module 10: the challenge list leads with the tutorial's rival 104 (fakerole.txt,
+        // no server request); after the fight's result the next step shows.
+        string output = GameRun.Play(GameRun.Login("newcity17") + "type name Ares\ntap role2Btn\ntap startBtn\nwait 3\n"
+            + "tap 47FullScreenBtn(Clone)\nwait 1\ntap screenBtn\nwait 1\ntap screenBtn\nwait 2\ntap screenBtn\nwait 1\ntap questBtn\nwait 2\n"
+            + "tap doBtn\nwait 2\ntap doBtn\nwait 2\ntap doBtn\nwait 3\ntap 47FullScreenBtn(Clone)\nwait 2\ntap screenBtn\nwait 1\n"
+            + "tap closeBtn\nwait 3\ntap screenBtn\nwait 1\ntap challengeBtn\nwait 3\ntap screenBtn\nwait 1\ntap pkBtn\nwait 3\nshow\n"
+            + "tap 47FullScreenBtn(Clone)\nwait 2\nshow\n");
+        string fight = GameRun.Screen(output, 1);
+        Assert.Contains("name: \"Training Dummy\"\n        level: \"2\"", fight);
+        Assert.Contains("attack: \"5\"\n        defence: \"4\"", fight);
+        Assert.Contains("otherName: \"Training Dummy\"", fight);
+        Assert.Contains("intro: \"A win brings gold and honour.", GameRun.After(output, "show"));
+    }
+
+    [Fact]
+    public void HireLessonListsAndHiresTheTutorialsOwnMercenary()
+    {
+        // An errand of quest task 9 takes the "hire" Hero to level 9, which opens module 5: the hire list
+        // leads with the tutorial's mercenary 121 at its fakerole.txt price; hired, it is in the hero's list.
+        string output = GameRun.Play(GameRun.Login("hire17") + "tap exitBtn\nwait 1\ntap questBtn\nwait 2\ntap doBtn\nwait 3\n"
+            + "tap 47FullScreenBtn(Clone)\nwait 2\ntap screenBtn\nwait 1\ntap hireBtn\nwait 2\ntap screenBtn\nwait 1\n"
+            + "tap hireMorebtn\nwait 2\nshow\ntap screenBtn\nwait 1\ntap screenBtn\nwait 1\ntap hireBtn\nwait 2\n"
+            + "tap screenBtn\nwait 1\ntap myHireBtn\nwait 2\nshow\n");
+        Assert.Contains("name: \"Lola's Guard\"\n          level: \"6\"\n          guildName: \"No guild\"\n"
+            + "          price: \"3000\"", GameRun.Screen(output, 1));
+        string mine = GameRun.After(output, "show");
+        Assert.Contains("myHire: UIScrollList 1 items", mine);
+        Assert.Contains("intro: \"These warriors work for you now.", mine);
+    }
+
+    [Fact]
     public void WelcomeBillboardShowsAfterLoginAndAgainFromItsButton()
     {
         string output = GameRun.Play(GameRun.Login("welcome7") + "show\ntap exitBtn\nwait 1\nshow\ntap welcomeBtn\nwait 1\nshow\n");
