@@ -234,10 +234,10 @@ public class AttackAndDefenseRankContainer : IContainer
         }
         
 
-        // This detects the last page, so pageSize must be nonzero. With cursor 40, page size 20
-        // and total 55, 40/20 = 55/20 = 2, so next is removed. It runs before rows are inserted,
+        // This detects the last page. With cursor 40, page size 20 and total 55,
+        // 40 + 20 >= 55, so next is removed. It runs before rows are inserted,
         // so Count - 1 is still the next button.
-        if (Data.wCursor / pageSize == rankCount / pageSize)
+        if (Data.wCursor + pageSize >= rankCount)
         {
             PoolManager.Instance().RemoveItemFromScrollList(scrollList, scrollList.Count - 1);
         }
