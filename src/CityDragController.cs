@@ -221,6 +221,8 @@ public class CityDragController : MonoBehaviour
         // Deltas with a squared length up to 1800, about 42.4 units diagonally, are ignored.
         if (deltaPos.sqrMagnitude <= 30*30*2)
         {
+            nowVel = Vector2.zero;
+            nowAccelarate = Vector2.zero;
             return;
         } 
         isMoving = true;
