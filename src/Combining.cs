@@ -506,8 +506,10 @@ public class Combining : IContainer
     {
         isDefault = false;
         uint itemId = (uint)((sender as UIRadioBtn).Data);
-        combinGemId = itemId;
+        pendingGemId = itemId;
     }
+
+    uint pendingGemId = 0;
 
     /// <summary>
     /// 确定选择某个合成石
@@ -520,7 +522,7 @@ public class Combining : IContainer
     public void SelectCombinGemOk()
     {
         ModuleDialogManager.Instance().CloseDialog();
-        if (isDefault) combinGemId = defaultItemId;
+        combinGemId = isDefault ? defaultItemId : pendingGemId;
         // Only ids from 20501 to 21000 are shown as a stone; any other id leaves the stone panel
         // as it was.
         if (combinGemId >= 20501u && combinGemId <= 21000u)

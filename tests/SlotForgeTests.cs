@@ -89,6 +89,16 @@ public class SlotForgeTests
     }
 
     [Fact]
+    public void FusionUsesNoStoneWhenThePickerIsClosedWithoutOk()
+    {
+        // The luck stone picked in the picker is not taken when the picker is closed; without a
+        // stone the fusion fails.
+        string output = GameRun.Play(GameRun.Login("smith4close") + Forge + "tap combineTab\nwait 1\ntap initialEquipBtn\nwait 1\n"
+            + "tap 03Equip(Clone)\nwait 1\ntap combinGemBtn\nwait 1\ntap gemBtn01\ntap 63Synthesis(Clone)/closeBtn\nwait 1\ntap combinBtn\nwait 1\nshow\n");
+        Assert.Contains("title: \"The fusion failed. The gear was lost.\"", GameRun.After(output, "show"));
+    }
+
+    [Fact]
     public void HireListLeavesOutSelfAndOwnMercenariesAndHiringMovesOneOver()
     {
         string output = GameRun.Play(GameRun.Login("smith5") + Hire + "tap hireMorebtn\nwait 1\nshow\ntap 4/hireBtn\nwait 1\n"
