@@ -60,14 +60,32 @@ public class ExpPanel : MonoBehaviour {
             // This only reaches rows that already exist. On the first list reply this is assigned
             // before any row is built, so new rows take isOpen from OnPlayerBaseInfoRecv or
             // OnSnatchPlaceTurnEmpty.
-            foreach (OccupyInfo info in m_SnatchPosInfo.Values)
+            foreach (uint placeId in m_SnatchPosInfo.Keys)
             {
+                OccupyInfo info = m_SnatchPosInfo[placeId] as OccupyInfo;
                 GameObject go = info.go;
                 SpriteLink spriteLink = go.GetComponent<SpriteLink>();
                 UIButton handleBtn = spriteLink.GetButton("handleBtn");
                 if (isOpen)
                 {
                     handleBtn.controlIsEnabled = true;
+                    handleBtn.Data = placeId;
+                    SpriteText btnName = spriteLink.GetSpriteText("btnName");
+                    if (info.roleId == Consts.INVALID_ROLEID)
+                    {
+                        handleBtn.SetValueChangedDelegate(new EZValueChangedDelegate(OnClickOccupyEmpty));
+                        LanguageManager.Instance().SetSpriteTextWithStringId(btnName, "exp.occupy");
+                    }
+                    else if (info.roleId == Hero.Instance().RoleId)
+                    {
+                        handleBtn.SetValueChangedDelegate(new EZValueChangedDelegate(OnClickStandUp));
+                        LanguageManager.Instance().SetSpriteTextWithStringId(btnName, "exp.standUp");
+                    }
+                    else
+                    {
+                        handleBtn.SetValueChangedDelegate(new EZValueChangedDelegate(OnClickOccupyPK));
+                        LanguageManager.Instance().SetSpriteTextWithStringId(btnName, "exp.occupy");
+                    }
                 }
                 else
                 {
@@ -493,6 +511,7 @@ public class ExpPanel : MonoBehaviour {
         
 
         UIButton iconBtn = spriteLink.GetButton("iconBtn");
+        iconBtn.gameObject.transform.localScale = Vector3.one;
         del2 = new EZValueChangedDelegate(OnClickView);
         iconBtn.SetValueChangedDelegate(del2);
         // Holds the occupant's role id for OnClickView, unlike handleBtn, which holds the place

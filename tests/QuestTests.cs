@@ -81,6 +81,8 @@ public class QuestTests
         Assert.Contains("awardPerSec: \"5 EXP per second\"", o);
         Assert.Contains("getExpState: \"Gaining experience\"", o);
         Assert.Matches("expGot: \"(1[05]|20)\"", o);
+        // The seat taken shows its holder's icon button again.
+        Assert.Contains("iconBtn: UIButton enabled\n        playerInfo\n          playerName: \"Hero\"", GameRun.Screen(o, 1));
         Assert.Contains("title: \"Victory!\"", o);
         Assert.Contains("otherName: \"Felix\"", o);
         string won = GameRun.After(o, "show");
