@@ -212,6 +212,7 @@ public class FeedBackContainer : IContainer
         {
             if (string.IsNullOrEmpty(upload.text))
             {
+                BlockManager.Instance().Unblock();
                 yield break;
             }
 
@@ -387,6 +388,7 @@ public class FeedBackContainer : IContainer
         {
             if (string.IsNullOrEmpty(upload.text))
             {
+                BlockManager.Instance().Unblock();
                 yield break;
             }
 
@@ -394,11 +396,13 @@ public class FeedBackContainer : IContainer
 
             if (res == null)
             {
+                BlockManager.Instance().Unblock();
                 yield break;
             }
 
             if (!res.Contains("ret"))
             {
+                BlockManager.Instance().Unblock();
                 yield break;
             }
 
@@ -406,6 +410,7 @@ public class FeedBackContainer : IContainer
 
             if (!ret.Contains("isSave"))
             {
+                BlockManager.Instance().Unblock();
                 yield break;
             }
 
