@@ -139,9 +139,9 @@ public class FightRankContainer : IContainer
 			validCursor		=	0;
 		}
 
-		// Compares page numbers. With pageSize 10 and wTotal 25, wCursor 20 gives 2 == 2, so the
-		// next-page button is removed.
-		if (Data.wCursor / pageSize == rankCount / pageSize) // 最后一页
+		// Checks whether this page reaches the end. With pageSize 10 and wTotal 25, wCursor 20 gives
+		// 30 >= 25, so the next-page button is removed.
+		if (Data.wCursor + pageSize >= rankCount) // 最后一页
 		{
 			PoolManager.Instance().RemoveItemFromScrollList(scrollList, scrollList.Count - 1);
 		}
