@@ -989,7 +989,8 @@ public class GMNetManager : INetManager {
         // check for errors
         if (www.error == null) {
             if (www.text.IndexOf("<html>") != -1) {
-                // The block taken in LoadXmlForFilling is not lifted on this path.
+                // The block taken in LoadXmlForFilling is lifted on this path too.
+                BlockManager.Instance().Unblock();
                 Debug.LogWarning("Recv html. WWW Text: " + www.text + ". File: " + Consts.WelcomeFile);
             }
             else {
@@ -3739,10 +3740,10 @@ public class GMNetManager : INetManager {
     private void _ProcessActivityGuildRankAck(object GotObj) {
         GC_ACTIVITY_GUILD_RANK_ACK data = (GC_ACTIVITY_GUILD_RANK_ACK)GotObj;
         if (data.dwActivityType == 1) {
-            if ((GuildNewWarContainer.Instance() as GuildNewWarContainer).HasEnter == true) {
+            if (GuildNewWarContainer.Instance() as GuildNewWarContainer != null && (GuildNewWarContainer.Instance() as GuildNewWarContainer).HasEnter == true) {
                 (GuildNewWarContainer.Instance() as GuildNewWarContainer).OnRecvGuildRank(data);
             }
-            if ((GuildNewWarGuildCredit.Instance() as GuildNewWarGuildCredit).HasEntered == true) {
+            if (GuildNewWarGuildCredit.Instance() as GuildNewWarGuildCredit != null && (GuildNewWarGuildCredit.Instance() as GuildNewWarGuildCredit).HasEntered == true) {
                 (GuildNewWarGuildCredit.Instance() as GuildNewWarGuildCredit).OnRecvGuildRank(data);
             }
         }
