@@ -207,10 +207,15 @@ public class GuildChatContainer : IContainer
         if (msg.stBaseInfo.dwRoleId == Hero.Instance().RoleId && !isSelf)
             return;
         ArrayList allGuildInfo = NtfManager.Instance().AllGuildChat;
-        // If the window starts more than one entry before the tail, it is left untouched. For
+        // If the window starts more than one entry before the tail, its rows are left untouched,
+        // though its start index still follows any entry dropped at the cap. For
         // example, with 20 entries the window must start at 11 or later to update.
         if (nowFirstItem < (allGuildInfo.Count - 8 - 1))
+        {
+            if (!isFirstTimeReachMax && allGuildInfo.Count >= 300 && nowFirstItem > 0)
+                --nowFirstItem;
             return;
+        }
         // At 300 or more entries, except the first time that count is reached, the window start
         // moves back one, clamped at 0.
         if (!isFirstTimeReachMax && allGuildInfo.Count >= 300)
