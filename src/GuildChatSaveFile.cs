@@ -216,6 +216,7 @@ public class GuildChatSaveFile
             if (LastMsgTime < sendTime)
             {
                 LastMsgTime = sendTime;
+                nowSeqNum = seqNum;
             }
             else if (LastMsgTime == sendTime)
             {
@@ -262,6 +263,7 @@ public class GuildChatSaveFile
         if (LastMsgTime < time)
         {
             LastMsgTime = time;
+            nowSeqNum = seqNum;
         }
         else if (LastMsgTime == time)
         {
