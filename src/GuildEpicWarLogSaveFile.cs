@@ -58,13 +58,14 @@ public class GuildEpicWarLogSaveFile
             GMNetManager.Instance().SendData(packetBuilder.CGGuildFightBattleLogReq(LastWarLogTime,nowSeqNum), packetBuilder.GetPacket());
             return;
         }
-        // Set before the clan check matters, so a first call made before a clan id exists still
-        // takes the load path, reading under the current GuildId.
-        isInited = true;
+        // Set only once a clan id exists, so a call made before then loads nothing and a later
+        // call still takes the load path under the real GuildId.
+        bool hasGuild = Hero.Instance().GuildId != Consts.INVALID_GUILDID && Hero.Instance().GuildId != 0;
+        isInited = hasGuild;
         // Path layout is data path, server id, GuildWarLog/, clan id, file name; fwriteXml and
         // CreateXml build the same path and must stay in step.
         string filename = Utility.GetDataPath() + StoredData.Instance().NowServerId + "/" + GUILD_WAR_LOG + Hero.Instance().GuildId + "/" + GUILD_WAR_LOG_FILE;
-        if (File.Exists(filename))
+        if (hasGuild && File.Exists(filename))
         {
             LoadGuildWarLog(filename);
         }
