@@ -52,6 +52,10 @@ public class GuildMineralWarLogSaveFile
         }
         // Unlike the epic log, the first call only loads the file and sends no request; the server
         // is asked only on later calls.
+        if (Hero.Instance().GuildId == Consts.INVALID_GUILDID || Hero.Instance().GuildId == 0)
+        {
+            return;
+        }
         isInited = true;
         string filename = Utility.GetDataPath() + StoredData.Instance().NowServerId + "/" + GUILD_WAR_LOG + Hero.Instance().GuildId + "/" + GUILD_MINERAL_WAR_LOG_FILE;
         if (File.Exists(filename))
