@@ -70,7 +70,7 @@ public class GuildTask : MonoBehaviour {
 
     /// <summary>
     /// Static, so one result animation object is shared by every GuildTask. Once it exists, later
-    /// results reuse it instead of building a new one.
+    /// results on the task that built it reuse it instead of building a new one.
     /// </summary>
     private static GameObject anim = null;
 
@@ -606,6 +606,10 @@ public class GuildTask : MonoBehaviour {
 
         // The prefab and its sword parts depend on the quest type. This is decided only when the
         // shared animation is first built.
+        if (anim != null && questBg == null)
+        {
+            DestroyAnim();
+        }
         if (anim == null)
             {
                 if (config.byTaskType == (int)QuadeNo.SGuildTaskTemplate.EN_GuildTaskType.GuildTask_FreeBuilding)
