@@ -596,11 +596,11 @@ public class GuildTaskPanel : MonoBehaviour {
 		}
 
 		int showingCity = 0;
-		// This keeps the key of the last entry visited whose level is at most the guild level. At
+		// This keeps the key of the highest level that is at most the guild level. At
 		// level 5, keys 0 and 1 qualify. If none qualify, city 0 is shown.
 		foreach (DictionaryEntry en in showCityLevel)
 		{
-			if ((int)en.Value <= level)
+			if ((int)en.Value <= level && (int)en.Value > (int)showCityLevel[showingCity])
 			{
 				showingCity = (int)en.Key;
 			}
