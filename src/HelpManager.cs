@@ -2512,7 +2512,8 @@ public class HelpManager : MonoBehaviour
 					// catch taps meant for touch steps.
 					SceneLoader.Instance().BlockControl = true;
 					screenBtn.Hide(false);
-					ProcessStep(module.firstStepId);
+					if (!ProcessStep(module.firstStepId))
+						FinishHelpModule();
 					
 					return;
 				}
@@ -2553,7 +2554,8 @@ public class HelpManager : MonoBehaviour
 						hotKeyControl.ShowHotKeys();
 					}
 					screenBtn.Hide(false);
-					ProcessStep(module.firstStepId);
+					if (!ProcessStep(module.firstStepId))
+						FinishHelpModule();
 					
 					return;
 				}
