@@ -261,6 +261,7 @@ public class ImageManager : MonoBehaviour
 			else
 			{
 				Debug.LogWarning("File not got: " + portraitPath);
+				uinDelegates.Remove(uin);
 				return;
 			}
 
@@ -272,6 +273,7 @@ public class ImageManager : MonoBehaviour
 			if (!tex.LoadImage(ByteArray))
 			{
 				Debug.LogWarning("Load image failed: " + portraitPath);
+				uinDelegates.Remove(uin);
 				return;
 			}
 		string materialName = string.Empty + uin + checkSum;
