@@ -162,11 +162,13 @@ public class InGuildPanel : MonoBehaviour
         guildLevel.Text = "" + m_Info.byLevel;
         //note
         SpriteText note = spriteLink.GetSpriteText("guildPost");
-        LanguageManager.Instance().SetSpriteText(note, "");      
         noteField = spriteLink.GetTextField("guildPostInput");
-        // The notice field stays locked after each refresh. Only the note button unlocks it.
-        if (noteField)
+        // After the first reply the field is unlocked only while the note button has it open for
+        // editing. A refresh then leaves the typed notice and the note button as they are.
+        bool isEditingNote = noteField && noteField.controlIsEnabled && recvGuildInfoTimes > 1;
+        if (noteField && !isEditingNote)
         {
+            LanguageManager.Instance().SetSpriteText(note, "");      
             noteField.Text = Utility.BytesToString(m_Info.stBulletin.szBulletin);
             noteField.controlIsEnabled = false;
         }
@@ -233,7 +235,7 @@ public class InGuildPanel : MonoBehaviour
             var del = new EZValueChangedDelegate(OnClickModifyBtn);
             modifyBtn.SetValueChangedDelegate(del);
             del = new EZValueChangedDelegate(OnClickNoteBtn);
-            noteBtn.SetValueChangedDelegate(del);
+            if (!isEditingNote) noteBtn.SetValueChangedDelegate(del);
             del = new EZValueChangedDelegate(OnClickMassNoteBtn);
             massNoteBtn.SetValueChangedDelegate(del);
             leaveBtn.gameObject.SetActiveRecursively(false);
@@ -243,7 +245,7 @@ public class InGuildPanel : MonoBehaviour
             var del = new EZValueChangedDelegate(OnClickLeaveBtn);
             leaveBtn.SetValueChangedDelegate(del);
             del = new EZValueChangedDelegate(OnClickNoteBtn);
-            noteBtn.SetValueChangedDelegate(del);
+            if (!isEditingNote) noteBtn.SetValueChangedDelegate(del);
             del = new EZValueChangedDelegate(OnClickMassNoteBtn);
             massNoteBtn.SetValueChangedDelegate(del);
             modifyBtn.gameObject.SetActiveRecursively(false);

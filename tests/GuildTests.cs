@@ -63,11 +63,13 @@ public class GuildTests
     [Fact]
     public void PresidentEditsTheNoticeAndSendsAPaidMessage()
     {
-        string[] shown = Guild("vetgnote", "tap noteBtn\ntype notice Wood first.\ntap noteBtn\nwait 6\ntap massNoteBtn\nwait 1\n"
+        // The refresh every 5 s leaves the notice being typed as it is.
+        string[] shown = Guild("vetgnote", "tap noteBtn\ntype notice Wood first.\nwait 6\nshow\ntap noteBtn\nwait 6\ntap massNoteBtn\nwait 1\n"
             + "tap okBtn\ntype message Meet at the gate\ntap okBtn\nwait 1\nshow\ntap okBtn\nwait 1\n");
-        Assert.Contains("notice: UITextField disabled \"Wood first.\"", shown[0]);
-        Assert.Contains("costs 20 gems", shown[0]);
-        Assert.Contains("Message sent to all guild members.", shown[1]);
+        Assert.Contains("notice: UITextField enabled \"Wood first.\"", shown[0]);
+        Assert.Contains("notice: UITextField disabled \"Wood first.\"", shown[1]);
+        Assert.Contains("costs 20 gems", shown[1]);
+        Assert.Contains("Message sent to all guild members.", shown[2]);
     }
 
     [Fact]
