@@ -592,7 +592,7 @@ public class LGNetManager : INetManager
 		{
 			LoginSaveFile.Instance().fwriteXmlWithNothing(rememberTestAccount);
 		}
-		else
+		else if(!string.IsNullOrEmpty(testAccountString))
 		{
 			LoginSaveFile.Instance().fwriteXml(testAccountString, testPasswordString, rememberTestAccount);
 		}
