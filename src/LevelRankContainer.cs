@@ -27,6 +27,7 @@ public class LevelRankContainer : IContainer
 	/// Starts at 1 so dividing by pageSize works before the first reply sets the real size.
 	/// </summary>
 	private byte				pageSize					=	1;
+	private int					listVersion					=	0;
 
 	void Awake()
 	{
@@ -130,6 +131,7 @@ public class LevelRankContainer : IContainer
 		pageSize	=	Data.byPageSize;
 		rankCount	=	Data.wTotal;
 		int validCursor		=	1; // 做为插入锚点, 逻辑上永估计算在前端
+		++listVersion;
 
 		RenewScrollList();
 		
@@ -140,9 +142,9 @@ public class LevelRankContainer : IContainer
 			validCursor		=	0;
 		}
 
-		// Compares page numbers. With pageSize 10 and wTotal 25, wCursor 20 gives 2 == 2, so the
-		// next-page button is removed.
-		if (Data.wCursor / pageSize == rankCount / pageSize) // 最后一页
+		// Checks whether this page reaches the end. With pageSize 10 and wTotal 25, wCursor 20
+		// gives 30 >= 25, so the next-page button is removed.
+		if (Data.wCursor + pageSize >= rankCount) // 最后一页
 		{
 			PoolManager.Instance().RemoveItemFromScrollList(scrollList, scrollList.Count - 1);
 		}
@@ -211,7 +213,7 @@ public class LevelRankContainer : IContainer
 			}
 
 			PlayerBaseInfoRecvDelegate onPlayerBaseInfoRecv = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, validCursor + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, new int[] { validCursor + i, listVersion });
 		}
 
 		// Holds the first rank of the shown page, and paging requests are computed from it.
@@ -233,6 +235,7 @@ public class LevelRankContainer : IContainer
 		pageSize	=	Data.byPageSize;
 		rankCount	=	Data.wTotal;
 		int validCursor		=	0; // 添加位置是最后第2个
+		++listVersion;
 
 		if (Data.wCursor == nowCursor + pageSize) // 下一页
 		{
@@ -310,7 +313,7 @@ public class LevelRankContainer : IContainer
 			}
 
 			PlayerBaseInfoRecvDelegate onPlayerBaseInfoRecv = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, validCursor + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, new int[] { validCursor + i, listVersion });
 		}
 
 		nowCursor	=	Data.wCursor;
@@ -333,8 +336,8 @@ public class LevelRankContainer : IContainer
 	}
 
 	/// <summary>
-	/// Fills a row once its player info arrives. data is the row index given with the request. The
-	/// level column comes from the rank data, not from here.
+	/// Fills a row once its player info arrives. data holds the row index and list version given
+	/// with the request. The level column comes from the rank data, not from here.
 	/// </summary>
 	void OnPlayerBaseInfoRecv(SPlayerBaseInfo playerInfo, object data)
 	{
@@ -343,7 +346,12 @@ public class LevelRankContainer : IContainer
 			return;
 		}
 
-		int				cursor				=	(int)data;
+		int[]			tag					=	(int[])data;
+		if (tag[1] != listVersion)
+		{
+			return;
+		}
+		int				cursor				=	tag[0];
 		GameObject		listItem			=	scrollList.GetItem(cursor).gameObject;
 		if (listItem == null)
 		{
@@ -384,7 +392,7 @@ public class LevelRankContainer : IContainer
 		{
 			GuildBaseInfoRecvDelegate	onGuildBaseInfoRecv	=	new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
 			// The guild name arrives later and is written to the same row index.
-			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, onGuildBaseInfoRecv, cursor);
+			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, onGuildBaseInfoRecv, tag);
 		}
 
 		UIButton				viewBtn		=	link.GetButton("iconBtn");
@@ -411,8 +419,12 @@ public class LevelRankContainer : IContainer
 			return;
 		}
 
-		int			cursor			=	(int)data;
-		GameObject	listItem		=	scrollList.GetItem(cursor).gameObject;
+		int[]		tag				=	(int[])data;
+		if (tag[1] != listVersion)
+		{
+			return;
+		}
+		GameObject	listItem		=	scrollList.GetItem(tag[0]).gameObject;
 		if (listItem == null)
 		{
 			return;
