@@ -367,7 +367,7 @@ public class MemberContainer : IContainer
 		// A row is appended only while the window has room, and without re-sorting. Example:
 		// nowFirstItem 0 with 6 members after the add gives a row. With 9 members no row appears
 		// until the next scroll or rebuild.
-		if (nowFirstItem + 8 > allMembers.Count)
+		if (nowFirstItem + 8 >= allMembers.Count)
 		{
 			InsertNew(info, false);
 		}
