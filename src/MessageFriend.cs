@@ -142,8 +142,7 @@ public class MessageFriend : IMessage
             followBtn.transform.localScale = Vector3.zero;
         }
 
-        // Runs for every type, so a sender who is not followed gets the follow button even on a
-        // removal notice.
+        // Runs for every type; a removal notice keeps its follow button hidden.
         Refersh();
     }
 
@@ -222,7 +221,7 @@ public class MessageFriend : IMessage
     /// </summary>
     public void Refersh()
     {
-        if (Hero.Instance().AllFollows.Contains(info.dwRoleId))
+        if (info.byType == 4 || Hero.Instance().AllFollows.Contains(info.dwRoleId))
         {
             followBtn.transform.localScale = Vector3.zero;
         }
