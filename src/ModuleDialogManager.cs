@@ -288,11 +288,15 @@ public class ModuleDialogManager : MonoBehaviour {
 
             EnableCollider(false);
 
-            if (closeDialogDel != null)
+            // positionDel is also per dialog and has to be set again before the next one is shown.
+            positionDel = null;
+
+            OnDialogCloseDelegate closeDel = closeDialogDel;
+            // Cleared before the call, so a close delegate applies to a single dialog.
+            closeDialogDel = null;
+            if (closeDel != null)
             {
-                closeDialogDel();
-                // Cleared after one call, so a close delegate applies to a single dialog.
-                closeDialogDel = null;
+                closeDel();
             }
 
             if (HelpManager.Instance() != null)
@@ -301,9 +305,6 @@ public class ModuleDialogManager : MonoBehaviour {
                 condition.condType = HelpStepTriggerConditionType.Cond_ModuleDialogClosed;
                 HelpManager.Instance().OnStepTrigger(condition);
             }
-
-            // positionDel is also per dialog and has to be set again before the next one is shown.
-            positionDel = null;
         }
     }
 
