@@ -102,6 +102,11 @@ public class MoreMercenaryContainer : IContainer
     public void OnRecvMercenaries(GC_MERCENARY_LIST_ACK Data)
     {
         ReleaseObjs();
+        foreach (OtherMercenary oldMerc in allMercs.Values)
+        {
+            Destroy(oldMerc.gameObject);
+        }
+        allMercs.Clear();
 
         // In help mode, a fake mercenary with a fixed role id is listed first, and its price
         // counts toward the lowest price.
