@@ -77,6 +77,7 @@ public class MyMercenaryContainer : IContainer
             Object.Destroy(mercenary.gameObject);
         }
         allMercs.Clear();
+        nowFirstItem = 0;
         base.HideContent();
     }
 
