@@ -724,10 +724,9 @@ public class NewQuestTask : MonoBehaviour {
         // 胜利条件
         if (monsterConfig == null)
         {
-            // A finish counts only when the progress before this attempt was nonzero and rose with
-            // this ack. For delivery, it must also land exactly on dwTaskCount.
-            if (lastTaskParam != 0
-                && NowTaskParam > lastTaskParam
+            // A finish counts only when the progress rose with this ack. For delivery, it must also
+            // land exactly on dwTaskCount.
+            if (NowTaskParam > lastTaskParam
                 && NowTaskParam == config.dwTaskCount)
             {
                 isFinish = true;
@@ -735,8 +734,7 @@ public class NewQuestTask : MonoBehaviour {
         }
         else
         {
-            if (lastTaskParam != 0
-                && NowTaskParam > lastTaskParam)
+            if (NowTaskParam > lastTaskParam)
             {
                 uint temp = monsterConfig.dwHP - NowTaskParam;
                 temp = (uint)(NowTaskParam > monsterConfig.dwHP ? 0 : temp);
