@@ -55,6 +55,9 @@ public class PersonalCreditRank : IContainer
     private ushort rankCount;
     private ushort nowCursor;
 
+    // Bumped whenever the list is rebuilt, so replies for an earlier list are ignored.
+    private int listVersion = 0;
+
     private GameObject awardObj = null;
     private SpriteLink showSpriteLink = null;
 
@@ -264,6 +267,7 @@ public class PersonalCreditRank : IContainer
 		}
 
         ReleaseObjs();
+        ++listVersion;
 
         // 前一页
 		GameObject pageBtnObj = PoolManager.Instance().FetchObj(Consts.ResPrefabPath  + Consts.Res_39PageButton);
@@ -404,9 +408,9 @@ public class PersonalCreditRank : IContainer
 
             // 发送playerbaseinfo请求
             PlayerBaseInfoRecvDelegate fun = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-            // The row number is passed as the callback data. The reply is matched to its row by
-            // that index, so the rows must not move before the reply arrives.
-            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPage.stPage[i].dwRoleId, fun, scrollRow + i);
+            // The row number and list version are passed as the callback data. The reply is matched
+            // to its row by that index, so the rows must not move before the reply arrives.
+            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPage.stPage[i].dwRoleId, fun, new int[] { scrollRow + i, listVersion });
         }
 
         // 滚动条
@@ -524,7 +528,7 @@ public class PersonalCreditRank : IContainer
 
             // 发送playerbaseinfo请求
             PlayerBaseInfoRecvDelegate fun = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPage.stPage[i].dwRoleId, fun, insertRow + i);
+            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPage.stPage[i].dwRoleId, fun, new int[] { insertRow + i, listVersion });
         }
 
         // 滚动条
@@ -547,8 +551,13 @@ public class PersonalCreditRank : IContainer
             return;
         }
 
-        // The data is the boxed row index supplied when the request was sent.
-        int index = (int)data;
+        // The data is the row index and list version supplied when the request was sent.
+        int[] rowInfo = (int[])data;
+        if (rowInfo[1] != listVersion)
+        {
+            return;
+        }
+        int index = rowInfo[0];
         GameObject listItem = scrollList.GetItem(index).gameObject;
         if(listItem == null)
         {
@@ -592,7 +601,7 @@ public class PersonalCreditRank : IContainer
         else
         {
             GuildBaseInfoRecvDelegate GuildDelegate = new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
-            GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, GuildDelegate, index);
+            GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, GuildDelegate, rowInfo);
         }
 
         UIButton uiBtn = spriteLink.GetButton("iconBtn");
@@ -621,7 +630,12 @@ public class PersonalCreditRank : IContainer
             return;
         }
 
-        int index = (int)data;
+        int[] rowInfo = (int[])data;
+        if (rowInfo[1] != listVersion)
+        {
+            return;
+        }
+        int index = rowInfo[0];
         GameObject listItem = scrollList.GetItem(index).gameObject;
         if(listItem == null)
         {
