@@ -246,14 +246,16 @@ public class PersonalInstance : MonoBehaviour {
 					hpBar.transform.localScale.y, 1f);
 			}
 		
-			// monsterConfig is used here and in the name branch below without the null check made
-			// above.
-			levelText.Text = "" + monsterConfig.dwLevel;
+			// monsterConfig is checked here and in the name branch below, as above.
+			if(monsterConfig != null)
+			{
+				levelText.Text = "" + monsterConfig.dwLevel;
+			}
 			
 			roundText.Text = "" + prop.dwFBRound;
 			killCountText.Text = "" + prop.dwFBKillCount;
 			
-			if(monsterNameConfig != null)
+			if(monsterNameConfig != null && monsterConfig != null)
 			{
 				string nameText = LanguageManager.Instance().GetTextById(monsterNameConfig.strName);
 				object[] tArray = {nameText};
@@ -387,10 +389,13 @@ public class PersonalInstance : MonoBehaviour {
 				dealing = false;	
 				break;
 			}
-			percentText.Text = "" + prop.dwFBMonsterCurHP + "/" + monsterConfig.dwHP;
-			hpBar.transform.localScale = new Vector3(
-					(float)prop.dwFBMonsterCurHP/(float)monsterConfig.dwHP,
-					hpBar.transform.localScale.y, 1f);
+			if(monsterConfig != null)
+			{
+				percentText.Text = "" + prop.dwFBMonsterCurHP + "/" + monsterConfig.dwHP;
+				hpBar.transform.localScale = new Vector3(
+						(float)prop.dwFBMonsterCurHP/(float)monsterConfig.dwHP,
+						hpBar.transform.localScale.y, 1f);
+			}
 			roundText.Text = "" + prop.dwFBRound;
 			
 			// The completion callback is added to the AttackEnd tween only once; the check keeps
