@@ -431,7 +431,10 @@ namespace QuadeNo
             // case-sensitive, so "BattleCDtime" would not match.
             BattleCDtime = Int32.Parse(GetValueByName("BattleCDTime"));
 
-            BattleCDtime = 600;
+            if (!ContainsKey("BattleCDTime"))
+            {
+                BattleCDtime = 600;
+            }
 
             // 佣兵战斗加成总值
             MersBonus = Int32.Parse(GetValueByName("MersBonus")) / 100.0f;
