@@ -55,7 +55,7 @@ namespace QuadeNo
             
             // 每日奖励信息
             int nCount = zConfig.GetCount();
-            for (int i = 0; i < nCount-1; i++)
+            for (int i = 0; i < nCount; i++)
             {
                 SDailyRewardTemplate zInfo = new SDailyRewardTemplate();
 
