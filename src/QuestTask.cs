@@ -300,7 +300,7 @@ public class QuestTask : MonoBehaviour
             bloodBar.Color = Consts.REDIFY_COLOR;
             // Remaining HP is dwHP minus the stored task param. For example, dwHP 100 and param 30
             // show "70/100" and an x-scale of 0.7.
-            uint bloodNum = monsterConfig.dwHP - TaskParam;
+            uint bloodNum = TaskParam >= monsterConfig.dwHP ? 0 : monsterConfig.dwHP - TaskParam;
             bloodNum = (uint)(bloodNum < 0 ? 0 : bloodNum);
             bloodPrecent.Text = "" + bloodNum + "/" + monsterConfig.dwHP;
             float barPercent = (float)bloodNum / (float)monsterConfig.dwHP;
@@ -751,7 +751,7 @@ public class QuestTask : MonoBehaviour
         else
         {
             animBar.Color = Consts.REDIFY_COLOR;
-            uint bloodNum = monsterConfig.dwHP - lastProgress;
+            uint bloodNum = lastProgress >= monsterConfig.dwHP ? 0 : monsterConfig.dwHP - lastProgress;
             bloodNum = (uint)(bloodNum < 0 ? 0 : bloodNum);
             animPercent.Text = "" + bloodNum + "/" + monsterConfig.dwHP;
             float barPercent = (float)bloodNum / (float)monsterConfig.dwHP;
@@ -792,7 +792,7 @@ public class QuestTask : MonoBehaviour
         {
             if (lastTaskParam != 0)
             {
-                uint bloodNum = monsterConfig.dwHP - lastProgress;
+                uint bloodNum = lastProgress >= monsterConfig.dwHP ? 0 : monsterConfig.dwHP - lastProgress;
                 bloodNum = (uint)(bloodNum < 0 ? 0 : bloodNum);
                 if (bloodNum <= 0 && lastProgress > lastTaskParam)
                 {
