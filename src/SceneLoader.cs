@@ -265,6 +265,7 @@ public class SceneLoader : MonoBehaviour
            {
                Debug.LogWarning("Recv html. WWW Text: " + www.text
                    + ". File: " + Consts.FaqFile);
+               BlockManager.Instance().Unblock();
                // File not in web
            }
            else
