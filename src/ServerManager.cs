@@ -377,6 +377,7 @@ public class ServerManager:MonoBehaviour
         if (xn.HasChildNodes)
         {
 			XmlNode xnd;
+			districtList.Clear();
 			for(int i=0;i<xn.ChildNodes.Count;++i)
 			{
 				xnd = xn.ChildNodes.Item(i); 
@@ -462,7 +463,7 @@ public class ServerManager:MonoBehaviour
 			// A district is matched by its first server's truncated id. The id saved on connect
 			// comes from a randomly chosen server, so it only matches if it shares that first
 			// server's prefix.
-			if (string.Compare((district.allServers[0] as ServerSetting).serverId, Id) == 0)
+			if (district.allServers.Count > 0 && string.Compare((district.allServers[0] as ServerSetting).serverId, Id) == 0)
 			{
 				return district;
 			}
@@ -622,8 +623,8 @@ public class ServerManager:MonoBehaviour
 	{
 		Transform obj = spriteLink.GetTransform("serverList");
 		iTweenEvent iteven = obj.GetComponent<iTweenEvent>();
-		iteven.Values.Add("oncompletetarget",gameObject);
-		iteven.Values.Add("oncomplete","OnSvrListMoveEnd");
+		iteven.Values["oncompletetarget"] = gameObject;
+		iteven.Values["oncomplete"] = "OnSvrListMoveEnd";
 		iteven.Play();
 		BlockManager.Instance().Block();
 	}
