@@ -70,9 +70,9 @@ public class SomebodyMercenary : MonoBehaviour
         hireTime.transform.localScale = Vector3.zero;
 
         arenaMark = sl.GetPackedSprite("leizhu");
-        arenaMark.transform.localScale = Vector3.zero;
+        if (null != arenaMark) arenaMark.transform.localScale = Vector3.zero;
         wantedMark = sl.GetPackedSprite("wanted");
-        wantedMark.transform.localScale = Vector3.zero;
+        if (null != wantedMark) wantedMark.transform.localScale = Vector3.zero;
         if (null != wantedMark)
         {
             if (Hero.Instance().IsWanted(RoleId))
