@@ -211,8 +211,7 @@ public class StatusPanel : MonoBehaviour
         critical = spriteLink.GetSpriteText("critical");
         dodge = spriteLink.GetSpriteText("dodge");
 
-        // Both zero and uint.MaxValue count as no guild. Refresh checks only for zero, so a hero
-        // with uint.MaxValue would request guild info there but not here.
+        // Both zero and uint.MaxValue count as no guild, here and in Refresh.
         if (Hero.Instance().GuildId <= 0 || Hero.Instance().GuildId >= uint.MaxValue)
         {
             LanguageManager.Instance().SetSpriteTextWithStringId(guildName, "static.noGuild");
@@ -715,15 +714,39 @@ public class StatusPanel : MonoBehaviour
         guildAttackBonus = spriteLink.GetSpriteText("guildAttackBonus");
         guildDefenceBonus = spriteLink.GetSpriteText("guildDefenceBonus");
 
-        // Unlike Start, neither branch here rewrites allAPText or allDPText. Without a guild the
-        // totals keep whatever value Start or the last guild reply left.
-        if (Hero.Instance().GuildId <= 0)
+        // Without a guild the totals are recomputed here with skill-only scaling and critical and
+        // dodge are reset. With a guild they wait for OnGuildBaseInfoRecv.
+        if (Hero.Instance().GuildId <= 0 || Hero.Instance().GuildId >= uint.MaxValue)
         {
             LanguageManager.Instance().SetSpriteTextWithStringId(guildName, "static.noGuild");
             LanguageManager.Instance().SetSpriteTextWithStringId(post, "static.noPost");
             contribution.Text = "0";
             guildAttackBonus.Text = "0";
             guildDefenceBonus.Text = "0";
+            if (critical)
+            {
+                critical.Text = "0%";
+            }
+            if (dodge)
+            {
+                dodge.Text = "0%";
+            }
+            if (allAPText)
+            {
+                uint propAP = Hero.Instance().m_Info.dwPropAP + Hero.Instance().m_Info.dwEquipAP;
+                decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillAPRate / 100.0);
+                uint mercenaryAP = Hero.Instance().m_Prop.dwMercenaryAP;
+                decimal part = Math.Round((decimal)propAP * bonusRate);
+                allAPText.Text = string.Empty + (part + mercenaryAP);
+            }
+            if (allDPText)
+            {
+                uint propDP = Hero.Instance().m_Info.dwPropDP + Hero.Instance().m_Info.dwEquipDP;
+                decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillDPRate / 100.0);
+                uint mercenaryDP = Hero.Instance().m_Prop.dwMercenaryDP;
+                decimal part = Math.Round((decimal)propDP * bonusRate);
+                allDPText.Text = string.Empty + (part + mercenaryDP);
+            }
         }
         else
         {
