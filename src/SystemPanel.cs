@@ -126,6 +126,7 @@ public class SystemPanel : MonoBehaviour
             if (www.text.IndexOf("<html>") != -1)
             {
                 Debug.LogWarning("Recv html. WWW Text: " + www.text + ". File: " + Consts.FaqFile);
+                BlockManager.Instance().Unblock();
             }
             else
             {
