@@ -113,10 +113,8 @@ public class Target : IContainer {
     public override void HideContent()
     {
         ReleaseObjs();
-        foreach(GameObject obj in targetHastable.Values)
-        {
-            Destroy(obj);
-        }
+        // The rows went back to the pool with ReleaseObjs, so only the table is cleared.
+        targetHastable.Clear();
         base.HideContent();
     }
 
