@@ -121,7 +121,7 @@ public class WarningDialogManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the close path destroys the dialog; the collider is not turned off here.
+	/// Only the close path destroys the dialog and turns the collider off.
 	/// </summary>
 	void OnPosition()
 	{
@@ -134,6 +134,7 @@ public class WarningDialogManager : MonoBehaviour
 			Destroy( nowDialog );
 			nowDialog = null;
 			nowState = ENDialogState.DlgState_Off;
+			EnableCollider(false);
 		}
 	}
 	#endregion
