@@ -488,6 +488,8 @@ public class WorldBoss : IContainer
     public void OnRecvWorldBossRank(GC_WORLD_BOSS_RANK_ACK Data)
     {
         bossRank = Data.stBoard;
+        if (!spriteLink)
+            return;
         // A missing row text ends the loop, leaving later rows as they were.
         for (int i = 0; i < bossRank.wCount; ++i)
         {
@@ -527,6 +529,8 @@ public class WorldBoss : IContainer
     private void OnRecvPlayerBaseInfo(SPlayerBaseInfo playerInfo, System.Object data)
     {
         // data is the row index given in OnRecvWorldBossRank.
+        if (!spriteLink)
+            return;
         int i = (int)data;
         SpriteText nameText = spriteLink.GetSpriteText(string.Format("playerName{0:00}", i + 1));
         if (nameText == null)
