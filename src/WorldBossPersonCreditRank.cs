@@ -51,6 +51,11 @@ public class WorldBossPersonCreditRank: IContainer{
 	private SpriteLink showSpriteLink;
 	
 	private GameObject helpObj = null;
+	
+	/// <summary>
+	/// Raised each time the list is rebuilt, so replies requested for an earlier list are dropped.
+	/// </summary>
+	private int listVersion = 0;
 
 	void Awake(){
 		instance = this;
@@ -218,6 +223,7 @@ public class WorldBossPersonCreditRank: IContainer{
 		if(null == scrollList) return;
 		
 		ReleaseObjs();
+		listVersion++;
 		
 		GameObject btn = PoolManager.Instance().FetchObj(Consts.ResPrefabPath + Consts.Res_39PageButton);
 		SpriteLink link = btn.GetComponent<SpriteLink>();
@@ -316,9 +322,8 @@ public class WorldBossPersonCreditRank: IContainer{
             	foundMe = startIndex + i;
             PlayerBaseInfoRecvDelegate recv  = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
             // The list index travels with the request, so the async callback fills in the right
-            // row. If rows shift before the reply arrives, it lands on whatever row now sits at
-            // that index.
-            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stBoard.stPage[i].dwRoleId, recv, startIndex + i);
+            // row. Replies for a list that has since been rebuilt are dropped.
+            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stBoard.stPage[i].dwRoleId, recv, new int[]{startIndex + i, listVersion});
         }
         nowCursor = (ushort)Data.stBoard.dwOffset;
         if(isSearchingMyRank){
@@ -402,7 +407,7 @@ public class WorldBossPersonCreditRank: IContainer{
            	if(Data.stBoard.stPage[i].dwRoleId == Hero.Instance().m_Info.dwRoleId)
             	foundMe = startIndex + i;
             PlayerBaseInfoRecvDelegate recv  = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stBoard.stPage[i].dwRoleId, recv, startIndex + i);
+            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stBoard.stPage[i].dwRoleId, recv, new int[]{startIndex + i, listVersion});
         }
         nowCursor = (ushort)Data.stBoard.dwOffset;
         if(isSearchingMyRank){
@@ -417,8 +422,12 @@ public class WorldBossPersonCreditRank: IContainer{
 		if(scrollList == null){
 			return;
 		}
-		// data is the list index given when the request was made.
-		int index = (int)data;
+		// data holds the list index and list version given when the request was made.
+		int[] tag = (int[])data;
+		if(tag[1] != listVersion){
+			return;
+		}
+		int index = tag[0];
 		GameObject go = scrollList.GetItem(index).gameObject;
 		if(go == null){
 			return;
@@ -449,7 +458,7 @@ public class WorldBossPersonCreditRank: IContainer{
 			LanguageManager.Instance().SetSpriteTextWithStringId(text, "static.noGuild");
 		}else{
 			GuildBaseInfoRecvDelegate guildFunc = new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
-			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, guildFunc, index);
+			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, guildFunc, data);
 		}
 		
 		UIButton thmbnail = link.GetButton("iconBtn");
@@ -469,7 +478,11 @@ public class WorldBossPersonCreditRank: IContainer{
 		if(scrollList == null){
 			return;
 		}
-		int index = (int)data;
+		int[] tag = (int[])data;
+		if(tag[1] != listVersion){
+			return;
+		}
+		int index = tag[0];
 		GameObject go = scrollList.GetItem(index).gameObject;
 		if(go == null){
 			return;
