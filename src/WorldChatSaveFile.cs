@@ -219,6 +219,7 @@ public class WorldChatSaveFile {
             //取得lastTime
             if (LastMsgTime < sendTime) {
                 LastMsgTime = sendTime;
+                seq = seqNum;
             }
             else if (LastMsgTime == sendTime) {   //判断seqNum
                 if (seq < seqNum) {
@@ -264,6 +265,7 @@ public class WorldChatSaveFile {
         // updated before the file write succeeds.
         if (LastMsgTime < time) {
             LastMsgTime = time;
+            seq = seqNum;
         }
         else if (LastMsgTime == time) {
             if (seq < seqNum) {
