@@ -167,7 +167,7 @@ public class AttackAndDefenseRankContainer : IContainer
             }
 
             PlayerBaseInfoRecvDelegate bd = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, bd, scrollEndIndex + i);
+            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, bd, new int[] { scrollEndIndex + i, listVersion });
         }
 
 		nowCursor = Data.wCursor;
@@ -215,12 +215,14 @@ public class AttackAndDefenseRankContainer : IContainer
     private ushort rankCount;
     private bool hasEntered = false;
     private ushort nowCursor = 0;   //扫描到的第几个
+    private int listVersion = 0;
 
     private void OnRecvUsePage(GC_APDP_RANK_ACK Data)
     {
 		MyRank = Data.wMyRank;
 		pageSize = Data.byPageSize;
 		rankCount = Data.wTotal;
+        ++listVersion;
 
         RenewScrollList();
 
@@ -292,8 +294,9 @@ public class AttackAndDefenseRankContainer : IContainer
             }
 
             PlayerBaseInfoRecvDelegate bd = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-            // The row's list index goes along as callback data, so the reply can find its row.
-            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, bd, scrollEndIndex + i);
+            // The row's list index and the list version go along as callback data, so the reply can
+            // find its row and is dropped once another page is shown.
+            OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, bd, new int[] { scrollEndIndex + i, listVersion });
         }
 
         nowCursor = Data.wCursor;
@@ -315,7 +318,12 @@ public class AttackAndDefenseRankContainer : IContainer
             return;
         }
 
-        int itemIndex = (int)data;
+        int[] tag = (int[])data;
+        if (tag[1] != listVersion)
+        {
+            return;
+        }
+        int itemIndex = tag[0];
         GameObject item = scrollList.GetItem(itemIndex).gameObject;
         if (item == null)
         {
@@ -361,7 +369,7 @@ public class AttackAndDefenseRankContainer : IContainer
         else
         {
             GuildBaseInfoRecvDelegate gdel = new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
-            GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, gdel, itemIndex);
+            GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, gdel, tag);
         }
         
         UIButton btn = link.GetButton("iconBtn");
@@ -390,7 +398,12 @@ public class AttackAndDefenseRankContainer : IContainer
             return;
         }
 
-        int itemIndex = (int)data;
+        int[] tag = (int[])data;
+        if (tag[1] != listVersion)
+        {
+            return;
+        }
+        int itemIndex = tag[0];
         GameObject item = scrollList.GetItem(itemIndex).gameObject;
         if (item == null)
         {

@@ -26,6 +26,7 @@ public class FightRankContainer : IContainer
 	/// Starts at 1 so dividing by pageSize works before the first reply sets the real size.
 	/// </summary>
 	private byte				pageSize					=	1;
+	private int					listVersion					=	0;
 
 	void Awake()
 	{
@@ -129,6 +130,7 @@ public class FightRankContainer : IContainer
 		pageSize	=	Data.byPageSize;
 		rankCount	=	Data.wTotal;
 		int validCursor		=	1; // 做为插入锚点, 逻辑上永估计算在前端
+		++listVersion;
 
 		RenewScrollList();
 		
@@ -197,7 +199,7 @@ public class FightRankContainer : IContainer
 			}
 
 			PlayerBaseInfoRecvDelegate onPlayerBaseInfoRecv = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, validCursor + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, new int[] { validCursor + i, listVersion });
 		}
 
 		// Holds the first rank of the shown page, and paging requests are computed from it.
@@ -281,7 +283,7 @@ public class FightRankContainer : IContainer
 			}
 
 			PlayerBaseInfoRecvDelegate onPlayerBaseInfoRecv = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, validCursor + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, onPlayerBaseInfoRecv, new int[] { validCursor + i, listVersion });
 		}
 
 		nowCursor	=	Data.wCursor;
@@ -304,7 +306,7 @@ public class FightRankContainer : IContainer
 	}
 
 	/// <summary>
-	/// Fills a row once its player info arrives. data is the row index given with the request.
+	/// Fills a row once its player info arrives. data holds the row index and list version given with the request.
 	/// </summary>
 	void OnPlayerBaseInfoRecv(SPlayerBaseInfo playerInfo, object data)
 	{
@@ -313,7 +315,12 @@ public class FightRankContainer : IContainer
 			return;
 		}
 
-		int				cursor				=	(int)data;
+		int[]			tag					=	(int[])data;
+		if (tag[1] != listVersion)
+		{
+			return;
+		}
+		int				cursor				=	tag[0];
 		GameObject		listItem			=	scrollList.GetItem(cursor).gameObject;
 		if (listItem == null)
 		{
@@ -357,7 +364,7 @@ public class FightRankContainer : IContainer
 		{
 			GuildBaseInfoRecvDelegate	onGuildBaseInfoRecv	=	new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
 			// The guild name arrives later and is written to the same row index.
-			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, onGuildBaseInfoRecv, cursor);
+			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, onGuildBaseInfoRecv, tag);
 		}
 
 		UIButton				viewBtn		=	link.GetButton("iconBtn");
@@ -384,8 +391,12 @@ public class FightRankContainer : IContainer
 			return;
 		}
 
-		int			cursor			=	(int)data;
-		GameObject	listItem		=	scrollList.GetItem(cursor).gameObject;
+		int[]		tag				=	(int[])data;
+		if (tag[1] != listVersion)
+		{
+			return;
+		}
+		GameObject	listItem		=	scrollList.GetItem(tag[0]).gameObject;
 		if (listItem == null)
 		{
 			return;

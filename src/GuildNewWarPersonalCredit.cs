@@ -67,6 +67,7 @@ public class GuildNewWarPersonalCredit : IContainer
     /// Rows per page from the server; used to tell whether a next page exists.
     /// </summary>
     private byte pageSize = 20;
+    private int listVersion = 0;
 
     void Start()
     {
@@ -294,6 +295,7 @@ public class GuildNewWarPersonalCredit : IContainer
         rankCount = (ushort)Data.dwPagePlayersNum;
         // Rows start at 1 because slot 0 holds the "previous page" button.
         int startindex = 1;
+        ++listVersion;
 		RenewScrollList();
 
         // The first page has no previous page, so its button is removed and rows start at 0.
@@ -349,9 +351,9 @@ public class GuildNewWarPersonalCredit : IContainer
 				ScrollToIdx = startindex + i;
             }
 			// Names, levels and heads arrive asynchronously; the list index passed as data tells
-			// the callback which row to fill.
+			// the callback which row to fill, and the list version drops a reply for an earlier page.
 			PlayerBaseInfoRecvDelegate onPlayerBaseInfoRecv = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPagePlayersInfo[i].dwRoleID, onPlayerBaseInfoRecv, startindex + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPagePlayersInfo[i].dwRoleID, onPlayerBaseInfoRecv, new int[] { startindex + i, listVersion });
         }
 
         // Saved only after the rows are built; the page buttons step from this value.
@@ -439,7 +441,7 @@ public class GuildNewWarPersonalCredit : IContainer
 				ScrollToIdx = startindex + i;
             }
 			PlayerBaseInfoRecvDelegate onPlayerBaseInfoRecv = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPagePlayersInfo[i].dwRoleID, onPlayerBaseInfoRecv, startindex + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stPagePlayersInfo[i].dwRoleID, onPlayerBaseInfoRecv, new int[] { startindex + i, listVersion });
         }
 
         nowCursor = (ushort)Data.dwPageIndex;
@@ -460,9 +462,14 @@ public class GuildNewWarPersonalCredit : IContainer
         {
             return;
         }
-        // The index is the row position recorded when the request was sent, so it only points at
-        // the right row if the list has not been rebuilt since.
-        int index = (int)data;
+        // The index is the row position recorded when the request was sent; a reply from before
+        // the list was rebuilt is dropped.
+        int[] tag = (int[])data;
+        if (tag[1] != listVersion)
+        {
+            return;
+        }
+        int index = tag[0];
         GameObject nd = scrollList.GetItem(index).gameObject;
         if (nd == null)
         {
@@ -502,7 +509,7 @@ public class GuildNewWarPersonalCredit : IContainer
 		else
 		{
 			GuildBaseInfoRecvDelegate onGuildBaseInfoRecv = new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
-			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, onGuildBaseInfoRecv, index);
+			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, onGuildBaseInfoRecv, tag);
 		}
 
         UIButton icon = spriteLink.GetButton("iconBtn");
@@ -529,7 +536,12 @@ public class GuildNewWarPersonalCredit : IContainer
         {
             return;
         }
-        int index = (int)data;
+        int[] tag = (int[])data;
+        if (tag[1] != listVersion)
+        {
+            return;
+        }
+        int index = tag[0];
         GameObject nd = scrollList.GetItem(index).gameObject;
         if (nd == null)
         {

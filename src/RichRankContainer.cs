@@ -45,6 +45,7 @@ public class RichRankContainer : IContainer
 	private bool isSearchingMyRank = false;
 
 	private byte pageSize = 1;
+	private int listVersion = 0;
 	private ushort rankCount;
 	private ushort nowCursor = 0;
 
@@ -129,6 +130,7 @@ public class RichRankContainer : IContainer
 		// Row layout is the prev-page button at index 0, then the page's entries, then the
 		// next-page button last. Entries are inserted from startIndex.
 		int startIndex = 1;
+		++listVersion;
 
 		RenewScrollList();
 
@@ -142,9 +144,9 @@ public class RichRankContainer : IContainer
 		}
 		#endregion
 		#region remove next page
-		// Drops the next-page button when the cursor is on the last page by integer division, e.g.
-		// page size 10, total 25, cursor 20: 20/10 == 25/10 == 2.
-		if(Data.wCursor / pageSize == rankCount / pageSize)
+		// Drops the next-page button when this page reaches the end, e.g. page size 10, total 25,
+		// cursor 20: 20 + 10 >= 25.
+		if(Data.wCursor + pageSize >= rankCount)
 		{
 			PoolManager.Instance().RemoveItemFromScrollList(scrollList,scrollList.Count - 1);
 		}
@@ -196,8 +198,9 @@ public class RichRankContainer : IContainer
 			
 			PlayerBaseInfoRecvDelegate recvDelegate = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
 			// The row index travels as callback data and picks the row when the reply arrives, so
-			// rows must keep their positions until then.
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, startIndex + i);
+			// rows must keep their positions until then. The list version drops a reply once
+			// another page is shown.
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, new int[] { startIndex + i, listVersion });
 		}
 
 		nowCursor = Data.wCursor;
@@ -286,7 +289,7 @@ public class RichRankContainer : IContainer
 			}
 
 			PlayerBaseInfoRecvDelegate recvDelegate = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, startIndex + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, new int[] { startIndex + i, listVersion });
 		}
 
 		nowCursor = Data.wCursor;
@@ -317,7 +320,10 @@ public class RichRankContainer : IContainer
 			return;
 		
 		//get target object
-		int index = (int)data;
+		int[] tag = (int[])data;
+		if(tag[1] != listVersion)
+			return;
+		int index = tag[0];
 		GameObject objTemp = scrollList.GetItem(index).gameObject;
 		if(objTemp == null)
 			return;
@@ -360,7 +366,7 @@ public class RichRankContainer : IContainer
 		else
 		{
 			GuildBaseInfoRecvDelegate recvDelegate = new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
-			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, recvDelegate, index);
+			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, recvDelegate, tag);
 		}
 		//set thumbnail button
 		UIButton button = sprites.GetButton("iconBtn");
@@ -387,7 +393,10 @@ public class RichRankContainer : IContainer
 			return;
 		
 		//get target object
-		int index = (int)data;
+		int[] tag = (int[])data;
+		if(tag[1] != listVersion)
+			return;
+		int index = tag[0];
 		GameObject objTemp = scrollList.GetItem(index).gameObject;
 		if(objTemp == null)
 			return;

@@ -45,6 +45,7 @@ public class WantedRankContainer : IContainer
 	private bool isSearchingMyRank = false;
 
 	private byte pageSize = 0;
+	private int listVersion = 0;
 	private ushort rankCount;
 	private ushort nowCursor = 0;
 
@@ -129,6 +130,7 @@ public class WantedRankContainer : IContainer
 		// Row layout is the prev-page button at index 0, then the entries, then the next-page
 		// button last. Entries are inserted from startIndex.
 		int startIndex = 1;
+		++listVersion;
 
 		RenewScrollList();
 
@@ -142,9 +144,9 @@ public class WantedRankContainer : IContainer
 		}
 		#endregion
 		#region remove next page
-		// Drops the next-page button on the last page by integer division, e.g. page size 10,
-		// total 25, cursor 20: 20/10 == 25/10 == 2.
-		if(Data.wCursor / pageSize == rankCount / pageSize)
+		// Drops the next-page button when this page reaches the end, e.g. page size 10, total 25,
+		// cursor 20: 20 + 10 >= 25.
+		if(Data.wCursor + pageSize >= rankCount)
 		{
 			PoolManager.Instance().RemoveItemFromScrollList(scrollList,scrollList.Count - 1);
 		}
@@ -196,8 +198,9 @@ public class WantedRankContainer : IContainer
 			
 			PlayerBaseInfoRecvDelegate recvDelegate = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
 			// The row index travels as callback data and picks the row when the reply arrives, so
-			// rows must keep their positions until then.
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, startIndex + i);
+			// rows must keep their positions until then. The list version drops a reply once
+			// another page is shown.
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, new int[] { startIndex + i, listVersion });
 		}
 		
 		nowCursor = Data.wCursor;
@@ -284,7 +287,7 @@ public class WantedRankContainer : IContainer
 			}
 			
 			PlayerBaseInfoRecvDelegate recvDelegate = new PlayerBaseInfoRecvDelegate(OnPlayerBaseInfoRecv);
-			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, startIndex + i);
+			OtherPlayerBaseInfoMgr.Instance().GetPlayerBaseInfo(Data.stpage[i].dwRoleId, recvDelegate, new int[] { startIndex + i, listVersion });
 		}
 		
 		nowCursor = Data.wCursor;
@@ -315,7 +318,10 @@ public class WantedRankContainer : IContainer
 			return;
 		
 		//get target object
-		int index = (int)data;
+		int[] tag = (int[])data;
+		if(tag[1] != listVersion)
+			return;
+		int index = tag[0];
 		GameObject objTemp = scrollList.GetItem(index).gameObject;
 		if(objTemp == null)
 			return;
@@ -358,7 +364,7 @@ public class WantedRankContainer : IContainer
 		else
 		{
 			GuildBaseInfoRecvDelegate recvDelegate = new GuildBaseInfoRecvDelegate(OnGuildBaseInfoRecv);
-			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, recvDelegate, index);
+			GuildBaseInfoMgr.Instance().GetGuildBaseInfo(playerInfo.stInfo.dwGuildId, playerInfo.stInfo.dwRoleId, recvDelegate, tag);
 		}
 		//set thumbnail button
 		UIButton button = sprites.GetButton("iconBtn");
@@ -384,7 +390,10 @@ public class WantedRankContainer : IContainer
 			return;
 		
 		//get target object
-		int index = (int)data;
+		int[] tag = (int[])data;
+		if(tag[1] != listVersion)
+			return;
+		int index = tag[0];
 		GameObject objTemp = scrollList.GetItem(index).gameObject;
 		if(objTemp == null)
 			return;
