@@ -210,9 +210,13 @@ public class PrivateChatPanel : MonoBehaviour
 		PrivateChatNtf nfy = NtfManager.Instance().GetSingleRolePrivateChat(roleId);
 		ArrayList arr = nfy.arr;
         // New messages are not shown while the window is away from the newest end. With 30 stored,
-        // anything below 21 returns here.
+        // anything below 21 returns here, though the start follows a dropped oldest entry.
         if (nowFirstItem < arr.Count - 8 - 1)
         {
+            if (!isFirstTimeReachMax && arr.Count >= 300 && nowFirstItem > 0)
+            {
+                nowFirstItem--;
+            }
             return;
         }
 

@@ -218,10 +218,14 @@ public class WorldChatContainer : IContainer
         }
 
         ArrayList allWorldChatMsgs = NtfManager.Instance().AllWorldChat;
-        // If the user has scrolled back in history, the window is left alone, e.g. 30 messages
-        // keep it when nowFirstItem < 21.
+        // If the user has scrolled back in history, the window's rows are left alone, e.g. 30
+        // messages keep it when nowFirstItem < 21, though its start follows a dropped oldest entry.
         if (nowFirstItem < allWorldChatMsgs.Count - 8 - 1)
         {
+            if (!isFirstTimeReachMax && allWorldChatMsgs.Count >= 300 && nowFirstItem > 0)
+            {
+                nowFirstItem--;
+            }
             return;
         }
         
