@@ -43,8 +43,9 @@ public class GuildChatSaveFile
             return;
         }
 
-        // This is set before loading, so a missing or unreadable file still counts as initialised.
-        isInited = true;
+        // This is set before loading, so a missing or unreadable file still counts as initialised;
+        // it is set only once a guild id exists, so a later call with one still loads its file.
+        isInited = Hero.Instance().GuildId != Consts.INVALID_GUILDID && Hero.Instance().GuildId != 0;
 
         // There is one file per server and guild: dataPath +
         // serverId/GuildChats/guildId/GuildChats.xml.

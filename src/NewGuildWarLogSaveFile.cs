@@ -42,7 +42,8 @@ public class NewGuildWarLogSaveFile
             GMNetManager.Instance().SendData(pb.CGActivityLogReq(cmd, position, LastWarLogTime), pb.GetPacket());
             return;
         }
-        isInited = true;
+        // Set only once a guild id exists, so a later call with one still loads its file.
+        isInited = Hero.Instance().GuildId != Consts.INVALID_GUILDID && Hero.Instance().GuildId != 0;
         // The path has to match the one fwriteXml and CreateXml write to: data path / server id /
         // GuildWarLog/ / guild id / file.
         string pathFileName = Utility.GetDataPath() + StoredData.Instance().NowServerId + "/" + NewGuildWarLogSaveFile.GUILD_WAR_LOG + Hero.Instance().GuildId + "/" + GUILD_WAR_LOG_FILE;
