@@ -1169,6 +1169,7 @@ public class Hero : MonoBehaviour {
             if (www.text.IndexOf("<html>") != -1)
             {
                 Debug.LogWarning("Recv html. WWW Text: " + www.text + ". File: " + Consts.WelcomeFile);
+				BlockManager.Instance().Unblock();
             }
             else
             {
