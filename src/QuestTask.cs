@@ -775,14 +775,12 @@ public class QuestTask : MonoBehaviour
             image.SetCurFrame(int.Parse(monsterConfig.strIcon));
         }
 
-        // A task counts as finished here only when its stored progress before this ack was
-        // non-zero, the progress grew with this ack, and it reached dwTaskCount or left the
-        // monster with no HP. A task whose stored progress was 0 never triggers the completion
-        // animation from this path.
+        // A task counts as finished here only when the progress grew with this ack and reached
+        // dwTaskCount or left the monster with no HP.
         bool finished = false;
         if (null == monsterConfig) // 和怪物无关
         {
-            if (lastTaskParam != 0 && lastProgress > lastTaskParam
+            if (lastProgress > lastTaskParam
                 && lastProgress == config.dwTaskCount)
             {
                 finished = true;
@@ -790,11 +788,11 @@ public class QuestTask : MonoBehaviour
         }
         else
         {
-            if (lastTaskParam != 0)
+            if (lastProgress > lastTaskParam)
             {
                 uint bloodNum = lastProgress >= monsterConfig.dwHP ? 0 : monsterConfig.dwHP - lastProgress;
                 bloodNum = (uint)(bloodNum < 0 ? 0 : bloodNum);
-                if (bloodNum <= 0 && lastProgress > lastTaskParam)
+                if (bloodNum <= 0)
                 {
                     finished = true;
                 }
