@@ -1,4 +1,4 @@
-// The city, the world map, settings, help, the tutorial, welcome and reconnect (issue 7), driven
+// The city, the world map, settings, help, the tutorial, welcome and reconnect, driven
 // through the program against the game server stand-in.
 using System.IO;
 using Xunit;

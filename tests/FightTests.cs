@@ -1,4 +1,4 @@
-// Fights, the arena, bounties, rankings and other players' profiles (issue 9), driven through the
+// Fights, the arena, bounties, rankings and other players' profiles, driven through the
 // program against the game server stand-in (rules/09-fight.txt) with the veteran Hero (level 17, city 2).
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The main screen and the character (issue 6), played through the program against the stand-in's
+// The main screen and the character, played through the program against the stand-in's
 // veteran Hero ("vet" accounts: level 17, HP 80/100, EP 6/10, 3 points, 100 gems, potions, owner Ajax).
 using Xunit;
 

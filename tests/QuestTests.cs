@@ -1,5 +1,5 @@
 // Quests, daily quests, activities, daily targets, temple and experience seats and the personal
-// instance (issue 10), played through the program against the stand-in (rules/10-quest.txt). Plain
+// instance, played through the program against the stand-in (rules/10-quest.txt). Plain
 // accounts: Hero at level 5 on quest task 1 of Argos; "vet" accounts: level 17 in Corinth.
 using Xunit;
 

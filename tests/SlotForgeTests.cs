@@ -1,4 +1,4 @@
-// The slot machines, the forge and fusion, and the mercenaries (issue 11), driven through the program
+// The slot machines, the forge and fusion, and the mercenaries, driven through the program
 // against the game server stand-in. The smith Hero (rules.txt, rules/11-slots.txt): level 15 in
 // Argos, 5000 gold, 100 gems, 3 mercenaries of 5; the welcome dialog is closed first.
 using Xunit;

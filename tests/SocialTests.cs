@@ -1,4 +1,4 @@
-// Friends, chat, notices, gifts and feedback (issue 12), driven through the program against the game
+// Friends, chat, notices, gifts and feedback, driven through the program against the game
 // server stand-in. The social Hero ("soc" accounts, stubs/GameServer/rules/12-social.txt): friends
 // Brutus and Darius, follows Cassia, Electra and Ajax, 9 fans; in Darius's guild; 7 private
 // conversations and a notice of each kind at login. Each test has its own account.

@@ -1,4 +1,4 @@
-// The store, the bag, the shops, gems and the bank (issue 8), played through the program against the
+// The store, the bag, the shops, gems and the bank, played through the program against the
 // stand-in's veteran Hero ("vet" accounts: 5000 gold, 100 gems, 150 honour, 2000 gold banked of
 // 10000, potions, two Wooden Chests, spears, a sword, a cuirass and a shield). List rows are named
 // by the pool in the order they were made.

@@ -1,4 +1,4 @@
-// Crete Island, the guild wars and the world boss (issue 14), driven through the program against the
+// Crete Island, the guild wars and the world boss, driven through the program against the
 // game server stand-in (rules/14-wars.txt): "vetg" accounts are in the Olympians, "vetgd" fell in the
 // epic war, "vetgz" find the wars over and rank second.
 using System.IO;
