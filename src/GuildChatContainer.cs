@@ -212,13 +212,13 @@ public class GuildChatContainer : IContainer
         // example, with 20 entries the window must start at 11 or later to update.
         if (nowFirstItem < (allGuildInfo.Count - 8 - 1))
         {
-            if (!isFirstTimeReachMax && allGuildInfo.Count >= 300 && nowFirstItem > 0)
+            if (!isFirstTimeReachMax && allGuildInfo.Count >= NtfManager.MAX_SAVE_GUILD_CHAT && nowFirstItem > 0)
                 --nowFirstItem;
             return;
         }
         // At 300 or more entries, except the first time that count is reached, the window start
         // moves back one, clamped at 0.
-        if (!isFirstTimeReachMax && allGuildInfo.Count >= 300)
+        if (!isFirstTimeReachMax && allGuildInfo.Count >= NtfManager.MAX_SAVE_GUILD_CHAT)
         {
             --nowFirstItem;
             if (nowFirstItem < 0)

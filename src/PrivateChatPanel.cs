@@ -213,7 +213,7 @@ public class PrivateChatPanel : MonoBehaviour
         // anything below 21 returns here, though the start follows a dropped oldest entry.
         if (nowFirstItem < arr.Count - 8 - 1)
         {
-            if (!isFirstTimeReachMax && arr.Count >= 300 && nowFirstItem > 0)
+            if (!isFirstTimeReachMax && arr.Count >= NtfManager.MAX_SAVE_PRIVATE_CHAT && nowFirstItem > 0)
             {
                 nowFirstItem--;
             }
@@ -222,7 +222,7 @@ public class PrivateChatPanel : MonoBehaviour
 
         // At 300 or more stored entries, the window start moves back one, clamped at 0, unless the
         // caller flags the first time that size is reached.
-        if (!isFirstTimeReachMax && arr.Count >= 300)
+        if (!isFirstTimeReachMax && arr.Count >= NtfManager.MAX_SAVE_PRIVATE_CHAT)
         {
             nowFirstItem--;
             if (nowFirstItem < 0)

@@ -222,7 +222,7 @@ public class WorldChatContainer : IContainer
         // messages keep it when nowFirstItem < 21, though its start follows a dropped oldest entry.
         if (nowFirstItem < allWorldChatMsgs.Count - 8 - 1)
         {
-            if (!isFirstTimeReachMax && allWorldChatMsgs.Count >= 300 && nowFirstItem > 0)
+            if (!isFirstTimeReachMax && allWorldChatMsgs.Count >= NtfManager.MAX_SAVE_WORLD_CHAT && nowFirstItem > 0)
             {
                 nowFirstItem--;
             }
@@ -233,7 +233,7 @@ public class WorldChatContainer : IContainer
         {
             // At 300 stored messages the list presumably drops its oldest entry, so the window
             // index is moved back one to stay on the same messages.
-            if (allWorldChatMsgs.Count >= 300)
+            if (allWorldChatMsgs.Count >= NtfManager.MAX_SAVE_WORLD_CHAT)
             {
                 nowFirstItem--;
                 if (nowFirstItem < 0)
