@@ -473,40 +473,49 @@ public class StatusPanel : MonoBehaviour
         }
         else
         {
-            if (critical)
-            {
-                critical.Text = "0%";
-            }
-            if (dodge)
-            {
-                dodge.Text = "0%";
-            }
-            if (guildAttackBonus)
-            {
-                guildAttackBonus.Text = "0";
-            }
-            if (guildDefenceBonus)
-            {
-                guildDefenceBonus.Text = "0";
-            }
+            ShowTotalsWithoutGuildBonus();
+        }
+    }
 
-            if (allAPText)
-            {
-                uint propAP = Hero.Instance().m_Info.dwPropAP + Hero.Instance().m_Info.dwEquipAP;
-                decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillAPRate / 100.0);
-                uint mercenaryAP = Hero.Instance().m_Prop.dwMercenaryAP;
-                decimal part = Math.Round((decimal)propAP * bonusRate);
-                allAPText.Text = string.Empty + (part + mercenaryAP);
-            }
+    /// <summary>
+    /// No guild bonus: critical, dodge and the guild rates show zero, and the totals are scaled by
+    /// the skill rates alone.
+    /// </summary>
+    void ShowTotalsWithoutGuildBonus()
+    {
+        if (critical)
+        {
+            critical.Text = "0%";
+        }
+        if (dodge)
+        {
+            dodge.Text = "0%";
+        }
+        if (guildAttackBonus)
+        {
+            guildAttackBonus.Text = "0";
+        }
+        if (guildDefenceBonus)
+        {
+            guildDefenceBonus.Text = "0";
+        }
 
-            if (allDPText)
-            {
-                uint propDP = Hero.Instance().m_Info.dwPropDP + Hero.Instance().m_Info.dwEquipDP;
-                decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillDPRate / 100.0);
-                uint mercenaryDP = Hero.Instance().m_Prop.dwMercenaryDP;
-                decimal part = Math.Round((decimal)propDP * bonusRate);
-                allDPText.Text = string.Empty + (part + mercenaryDP);
-            }
+        if (allAPText)
+        {
+            uint propAP = Hero.Instance().m_Info.dwPropAP + Hero.Instance().m_Info.dwEquipAP;
+            decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillAPRate / 100.0);
+            uint mercenaryAP = Hero.Instance().m_Prop.dwMercenaryAP;
+            decimal part = Math.Round((decimal)propAP * bonusRate);
+            allAPText.Text = string.Empty + (part + mercenaryAP);
+        }
+
+        if (allDPText)
+        {
+            uint propDP = Hero.Instance().m_Info.dwPropDP + Hero.Instance().m_Info.dwEquipDP;
+            decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillDPRate / 100.0);
+            uint mercenaryDP = Hero.Instance().m_Prop.dwMercenaryDP;
+            decimal part = Math.Round((decimal)propDP * bonusRate);
+            allDPText.Text = string.Empty + (part + mercenaryDP);
         }
     }
 
@@ -721,32 +730,7 @@ public class StatusPanel : MonoBehaviour
             LanguageManager.Instance().SetSpriteTextWithStringId(guildName, "static.noGuild");
             LanguageManager.Instance().SetSpriteTextWithStringId(post, "static.noPost");
             contribution.Text = "0";
-            guildAttackBonus.Text = "0";
-            guildDefenceBonus.Text = "0";
-            if (critical)
-            {
-                critical.Text = "0%";
-            }
-            if (dodge)
-            {
-                dodge.Text = "0%";
-            }
-            if (allAPText)
-            {
-                uint propAP = Hero.Instance().m_Info.dwPropAP + Hero.Instance().m_Info.dwEquipAP;
-                decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillAPRate / 100.0);
-                uint mercenaryAP = Hero.Instance().m_Prop.dwMercenaryAP;
-                decimal part = Math.Round((decimal)propAP * bonusRate);
-                allAPText.Text = string.Empty + (part + mercenaryAP);
-            }
-            if (allDPText)
-            {
-                uint propDP = Hero.Instance().m_Info.dwPropDP + Hero.Instance().m_Info.dwEquipDP;
-                decimal bonusRate = Convert.ToDecimal(1 + Hero.Instance().m_Prop.wSkillDPRate / 100.0);
-                uint mercenaryDP = Hero.Instance().m_Prop.dwMercenaryDP;
-                decimal part = Math.Round((decimal)propDP * bonusRate);
-                allDPText.Text = string.Empty + (part + mercenaryDP);
-            }
+            ShowTotalsWithoutGuildBonus();
         }
         else
         {
