@@ -97,6 +97,7 @@ public class ConfigInstance : MonoBehaviour
         wwwReq = new WWW(url);
         StartCoroutine(WaitForRequestFixing(wwwReq));
         bIsChecking = true;
+        pendingCheck = CheckServerFixing;
 
         // The block is cleared first so that BlockForever starts from a known state on each retry.
         BlockManager.Instance().Unblock();
@@ -107,6 +108,10 @@ public class ConfigInstance : MonoBehaviour
     IEnumerator WaitForRequestFixing(WWW www)
     {
         yield return www;
+
+        // A request the watchdog has replaced is left to the newer one.
+        if (www != wwwReq)
+            yield break;
 
         if (www.error == null)
         {
@@ -270,6 +275,7 @@ public class ConfigInstance : MonoBehaviour
         wwwReq = new WWW(url);
         StartCoroutine(WaitForRequestUpdate(wwwReq));
         bIsChecking = true;
+        pendingCheck = CheckUpdate;
 
         BlockManager.Instance().Unblock();
         BlockManager.Instance().BlockForever();
@@ -279,6 +285,10 @@ public class ConfigInstance : MonoBehaviour
     IEnumerator WaitForRequestUpdate(WWW www)
     {
         yield return www;
+
+        // A request the watchdog has replaced is left to the newer one.
+        if (www != wwwReq)
+            yield break;
 
         if (www.error == null)
         {
@@ -477,6 +487,10 @@ public class ConfigInstance : MonoBehaviour
                     nMaxUpdateIdx = i;
                     break;
                 }
+                else if (maxUpdateVer[j] > updateVersion[j])
+                {
+                    break;
+                }
             }
 
             // The update becomes forced if any entry newer than the running version has a non-zero
@@ -612,7 +626,7 @@ public class ConfigInstance : MonoBehaviour
     void Update()
     {
         // Watchdog for a request that never finishes. Every CHECK_INTERVAL seconds (5) of waiting,
-        // the pending request is disposed and a version check is issued. Subtracting the interval
+        // the pending request is disposed and the check that sent it is issued again. Subtracting the interval
         // keeps the leftover time: at 5.3 s, 0.3 s carries over.
         if (bIsChecking)
         {
@@ -623,7 +637,7 @@ public class ConfigInstance : MonoBehaviour
                 if (wwwReq != null)
                 {
                     wwwReq.Dispose();
-                    CheckVersion();
+                    pendingCheck();
                 }
             }
         }
@@ -632,6 +646,8 @@ public class ConfigInstance : MonoBehaviour
     private int checkTimes = 0;
     private bool bIsChecking = false;
     private WWW wwwReq = null;
+    // The maintenance, update or version check whose request wwwReq is.
+    private System.Action pendingCheck = null;
     static public void WriteTxtFromText(string text, string file)
     {
         // Cached tables are kept per server ID, so switching servers does not reuse another
@@ -696,6 +712,7 @@ public class ConfigInstance : MonoBehaviour
         // value from this attempt.
         StartCoroutine(WaitForRequestVersion(wwwReq, storedVersion));
         bIsChecking = true;
+        pendingCheck = CheckVersion;
 
         BlockManager.Instance().Unblock();
         BlockManager.Instance().BlockForever();
@@ -711,17 +728,18 @@ public class ConfigInstance : MonoBehaviour
     {
         yield return www;
 
-        // Guards against a request that was cleared while this coroutine was waiting.
-        if (www == null)
+        // A request the watchdog has replaced is left to the newer one.
+        if (www != wwwReq)
             yield break;
         if (www.error == null)
         {
             bIsChecking = false;
             Debug.Log("Stored version: " + versionNum + ". Got version: " + www.text.Trim());
 
-            // HTML counts as a failed attempt and retries through CheckVersion, which counts
-            // against MAX_CHECK_TIMES.
-            if (www.text.IndexOf("<html>") != -1)
+            // HTML, or a body that is not a number, counts as a failed attempt and retries through
+            // CheckVersion, which counts against MAX_CHECK_TIMES.
+            int gotVersion;
+            if (www.text.IndexOf("<html>") != -1 || !int.TryParse(www.text.Trim(), out gotVersion))
             {
                 Debug.LogWarning("Recv html. WWW Text: " + www.text + ". File: " + Consts.VersionFile);
                 CheckVersion();

@@ -1,10 +1,14 @@
 // Runs the program as a user runs it: the game server stand-in in this process, the game as a
 // child process (its own start, src/Program.cs) fed the typed commands; returns what it printed.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,6 +32,44 @@ public static class GameRun
         httpPort = FreePort();
         GameServer.Start(new[] { "--http", httpPort.ToString(), "--tcp", FreePort().ToString(),
             "--store", Path.Combine(Path.GetTempPath(), "gamestore" + httpPort) });
+    }
+
+    /// <summary>
+    /// A web server in front of the stand-in, whose server list points the game's files at it: answer
+    /// gives a file's body (null: the stand-in's), and each file asked for is added to asked.
+    /// </summary>
+    public static string Front(Func<string, string> answer, List<string> asked)
+    {
+        StartServer();
+        string url = "http://127.0.0.1:" + FreePort() + "/";
+        HttpListener front = new HttpListener();
+        front.Prefixes.Add(url);
+        front.Start();
+        new Thread(delegate ()
+        {
+            while (true)
+            {
+                HttpListenerContext c = front.GetContext();
+                ThreadPool.QueueUserWorkItem(delegate
+                {
+                    string name = Path.GetFileName(c.Request.Url.AbsolutePath);
+                    lock (asked) asked.Add(name);
+                    try
+                    {
+                        string body = answer(name) ?? new HttpClient().GetStringAsync("http://127.0.0.1:" + httpPort + c.Request.Url.PathAndQuery).Result
+                            .Replace("clientConfigUrl=\"http://127.0.0.1:" + httpPort + "/", "clientConfigUrl=\"" + url);
+                        byte[] bytes = Encoding.UTF8.GetBytes(body);
+                        c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        c.Response.Close();
+                    }
+                    catch (Exception)
+                    {
+                        // The game has quit before a slow answer.
+                    }
+                });
+            }
+        }) { IsBackground = true }.Start();
+        return url;
     }
 
     /// <summary>The typed commands that log in with a fresh data folder and reach the main menu.</summary>
@@ -63,7 +105,7 @@ public static class GameRun
         return Path.Combine(Path.GetTempPath(), "gamedata" + Guid.NewGuid().ToString("N"));
     }
 
-    public static string Play(string commands, string data = null)
+    public static string Play(string commands, string data = null, string server = null)
     {
         StartServer();
         data = data ?? NewDataFolder();
@@ -72,7 +114,7 @@ public static class GameRun
         psi.RedirectStandardInput = true;
         psi.RedirectStandardOutput = true;
         psi.RedirectStandardError = true;
-        psi.Environment["GAME_SERVER_URL"] = "http://127.0.0.1:" + httpPort + "/";
+        psi.Environment["GAME_SERVER_URL"] = server ?? "http://127.0.0.1:" + httpPort + "/";
         psi.Environment["GAME_DATA_PATH"] = data;
         using (Process p = Process.Start(psi))
         {

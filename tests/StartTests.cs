@@ -1,5 +1,7 @@
 // The start path, run as a user runs it: the server list, log in, create or choose a role, the main menu.
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 public class StartTests
@@ -31,6 +33,34 @@ public class StartTests
         string shown = GameRun.Play("wait 2\ntap startBtn\ntype account player\ntap 91LoginBtn\nwait 3\nshow\n");
         Assert.Contains("91LoginBtn: UIButton enabled", shown);
         Assert.DoesNotContain("0MainMenu_91", shown);
+    }
+
+    [Fact]
+    public void AVersionThatIsNoNumberIsAskedForThreeTimesThenTheLoadingBlockCloses()
+    {
+        List<string> asked = new List<string>();
+        string server = GameRun.Front(name => name == "version.txt" ? "v2" : null, asked);
+        string shown = GameRun.Play(GameRun.Login("player") + "show\n", null, server);
+        Assert.Equal(3, asked.FindAll(name => name == "version.txt").Count);
+        Assert.DoesNotContain("13Loading(Clone)", shown);
+    }
+
+    [Fact]
+    public void AMaintenanceCheckThatTakesTooLongIsAskedAgainBeforeTheVersion()
+    {
+        // The first answer comes after 6 s; the second, at once, says the server is under maintenance.
+        List<string> asked = new List<string>();
+        string server = GameRun.Front(delegate (string name)
+        {
+            if (name != "fixing.txt") return null;
+            bool first;
+            lock (asked) first = asked.FindAll(n => n == name).Count == 1;
+            if (first) Thread.Sleep(6000);
+            return "1";
+        }, asked);
+        GameRun.Play(GameRun.Login("player") + "wait 8\n", null, server);
+        Assert.Equal(2, asked.FindAll(name => name == "fixing.txt").Count);
+        Assert.DoesNotContain("version.txt", asked);
     }
 
     [Fact]
