@@ -429,10 +429,16 @@ public class PrivateChatContainer : IContainer
 	//删除一条私聊
 	public void OnClickDeleteOneChat(IUIObject sender)
 	{
-		// Removes the conversation from the save file, its row and the stored history.
+		// Removes the conversation from the save file, its row and the stored history. The
+		// conversation that moves up into the window's last place gets its row.
 		uint roleId = (uint)((IEZDragDrop)sender).Data;
 		ChatSaveFile.Instance().deleteOnePrivateChat(roleId);
 		RemoveMessage(roleId);
 		NtfManager.Instance().removeOneChat(roleId);
+		ArrayList chats = NtfManager.Instance().GetAllBriefPrivateChat();
+		if (nowFirstItem + 7 < chats.Count)
+		{
+			InsertNewInfo((LastWordsOfPrivateChat)chats[nowFirstItem + 7], false);
+		}
 	}
 }

@@ -157,6 +157,22 @@ public class SocialTests
     }
 
     [Fact]
+    public void DeletingAConversationBringsTheNextOneIntoTheWindow()
+    {
+        // Nine partners (Darius from the guild line, Iris from her profile); the window is moved back
+        // by one, then its first row is deleted: Darius's row moves up into the window.
+        string output = GameRun.Play(Start("socdelete") + "tap infoBtn\nwait 0.5\ntap guildTab\nwait 0.5\ntype guildChatInput Bring wood\n"
+            + "tap guildChatBtn\nwait 0.5\ntap 37ChatPanel(Clone)/closeBtn\nwait 0.5\ntap friendBtn\nwait 0.5\ntap fansTab\nwait 0.5\n"
+            + "tap playerBtn#7\nwait 1\ntap chatBtn\nwait 0.5\ntype input hello\ntap sendBtn\nwait 0.5\ntap 22ChatUI(Clone)/closeBtn\nwait 0.5\n"
+            + "tap 06RoleCompare(Clone)/closeBtn\nwait 0.5\ntap 19Friend(Clone)/closeBtn\nwait 0.5\ntap infoBtn\nwait 0.5\ntap privateTab\nwait 0.5\n"
+            + "scroll chatList -0.2\nwait 0.5\ntap delBtn\nwait 0.5\nshow\n");
+        string deleted = Show(output, 0, "privatePage");
+        Assert.Contains("chatList: UIScrollList 8 items", deleted);
+        Assert.DoesNotContain("Thanks for the follow.", deleted);
+        Assert.Contains("info: \"Meet me at the gate.\"", deleted);
+    }
+
+    [Fact]
     public void WorldChatNeedsAHornThenTheLineGoesOut()
     {
         // No horn: sending opens the horn dialog; after buying one the line goes out and uses it up.
