@@ -138,8 +138,7 @@ public class FanePanel : IContainer
     /// <param name="Data"></param>
     public void OnRecvSnatchPlaceList(GC_SNATCH_PLACE_LIST_ACK Data)
     {
-        // Every countdown is rebuilt from this reply. Seats skipped below as unchanged drop out of
-        // the ticking table until a later reply or click refreshes them.
+        // Every countdown is rebuilt from this reply, the seats skipped below as unchanged too.
         leftTimeHashtable.Clear();
         for( int i=0; i<Data.wCount; ++i)
         {
@@ -151,10 +150,17 @@ public class FanePanel : IContainer
             {
                 //已经填充过的位置
                 uint placeId = Data.stPlaces[i].dwPlaceId;
-                // A seat with the same occupant keeps its text, color and portrait as they are.
+                // A seat with the same occupant keeps its text, color and portrait as they are; only
+                // its countdown is taken from this reply.
                 if (Data.stPlaces[i].dwRoleId == (uint)m_SnatchPos[placeId])
                 {
                     //相同数量，相同位置不刷新
+                    LeftTimeContent kept = new LeftTimeContent();
+                    kept.leftTime = Data.stPlaces[i].dwLeftSeconds;
+                    kept.placeId = placeId;
+                    kept.leftTimeText = ((m_SnatchPlace[placeId] as GameObject).GetComponent(typeof(SpriteLink)) as SpriteLink).GetSpriteText("timeTable");
+                    kept.leftTimeText.Text = Utility.IntToTime((int)(kept.leftTime));
+                    leftTimeHashtable[placeId] = kept;
                     continue;
                 }
                 else
