@@ -355,6 +355,13 @@ public class Hero : MonoBehaviour {
 			
             ExpText.Text = string.Empty + Exp;
 
+            // As in Level: with no experience row for this level, the bar is left unchanged.
+            if (ConfigInstance.Instance().GetExpById(Level) == null)
+            {
+                Debug.LogError("Exp null? level: " + Level);
+                return;
+            }
+
             uint needExp = ConfigInstance.Instance().GetExpById(Level).dwNeedExp;
             ExpText.Text = string.Empty + Exp + "/" + needExp;
 
