@@ -2188,6 +2188,13 @@ public class Hero : MonoBehaviour {
                                                              "static.recoverEp.freeText",
                                                              m_Prop.dwLeftEPRefillCount);
         SpriteText freeTip = link.GetSpriteText("freeTip");
+        // At the daily cap there is no next refill to price, as when the dialog opened.
+        if (m_Prop.dwLeftEPRefillCount >= ConfigInstance.Instance().TodayMaxEPRecoverTimes())
+        {
+            LanguageManager.Instance().SetSpriteTextWithStringId(freeTip, "static.recoverEp.reachMax");
+            link.GetButton("freeOk").controlIsEnabled = false;
+            return;
+        }
         LanguageManager.Instance().SetSpriteTextWithStringId(freeTip, "static.recoverEp.freeTip",
             ConfigInstance.Instance().GetEPRecoveryGemByTimes((int)m_Prop.dwLeftEPRefillCount + 1));
     }

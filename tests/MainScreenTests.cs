@@ -37,6 +37,17 @@ public class MainScreenTests
     }
 
     [Fact]
+    public void EpDialogAtTheDailyCapSaysNoMoreRefills()
+    {
+        // An errand uses EP, the 5th refill of the day brings it back, a second errand uses it again.
+        string o = GameRun.Play(GameRun.Login("epcap") + "tap exitBtn\nwait 1\ntap questBtn\nwait 2\ntap doBtn\nwait 2\ntap epBtn\nwait 1\n"
+            + "tap freeOk\nwait 1\ntap okBtn\nwait 2\ntap doBtn\nwait 2\ntap epBtn\nwait 1\nshow\n");
+        Assert.Contains("freeRecoverInfo: \"Refills used today: 5\"", o);
+        Assert.Contains("freeTip: \"No more refills today.\"", o);
+        Assert.Contains("freeOk: UIButton disabled", o);
+    }
+
+    [Fact]
     public void BuyGoldPricesTheNextPurchase()
     {
         string o = GameRun.Play(GameRun.LoginClosingPopups("vetGold") + "tap goldBtn\nwait 1\ntap buyBtn\nwait 1\ntap okBtn\nwait 2\n"
