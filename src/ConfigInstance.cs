@@ -626,8 +626,8 @@ public class ConfigInstance : MonoBehaviour
     void Update()
     {
         // Watchdog for a request that never finishes. Every CHECK_INTERVAL seconds (5) of waiting,
-        // the pending request is disposed and the check that sent it is issued again. Subtracting the interval
-        // keeps the leftover time: at 5.3 s, 0.3 s carries over.
+        // the pending request is disposed and the check that sent it is issued again. Subtracting
+        // the interval keeps the leftover time: at 5.3 s, 0.3 s carries over.
         if (bIsChecking)
         {
             m_Elapse += Time.deltaTime;
@@ -751,6 +751,8 @@ public class ConfigInstance : MonoBehaviour
             }
             else
             {
+                // A version downloaded for another server in this session is not written here.
+                versionText = string.Empty;
                 LoadConfigFromLocal();
             }
             Utility.DebugStr("Receive web file: " + Consts.VersionFile);
