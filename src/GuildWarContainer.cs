@@ -355,9 +355,10 @@ public class GuildWarContainer : IContainer
             if (myHP == 0)
                 SendStateReq();
         }
-        // The entry is stored in action order. Its name and ready flag are filled in by later
-        // callbacks.
+        // The entry is stored in action order. Its name and ready flag are filled in by the
+        // callbacks, at once when the name is cached, so the log is driven again here.
         allSelfFightLogs.Add(selfFightLog);
+        DriveSelfLog();
     }
 
     private void OnShowNoOpponentAnimEnd()
@@ -374,9 +375,11 @@ public class GuildWarContainer : IContainer
             return;
 
         SelfFightLogInfo fightLog = obj as SelfFightLogInfo;
-        nowSelfLog = fightLog;
         if (fightLog.isSelfFight)
         {
+            // Only a duel's entry waits for OnBattleAnimEnd; a name that arrives for an attack
+            // on the player during the animation leaves it alone.
+            nowSelfLog = fightLog;
             Transform epicWar = spriteLink.GetTransform("epicWar");
 
             SpriteText otherNameText = spriteLink.GetSpriteText("otherName");
