@@ -744,7 +744,7 @@ public class ConfigInstance : MonoBehaviour
                 Debug.LogWarning("Recv html. WWW Text: " + www.text + ". File: " + Consts.VersionFile);
                 CheckVersion();
             }
-            else if (versionNum < int.Parse(www.text.Trim()) || int.Parse(www.text.Trim()) == 0)
+            else if (versionNum < gotVersion || gotVersion == 0)
             {
                 versionText = www.text;
                 LoadConfigFromUrl();
